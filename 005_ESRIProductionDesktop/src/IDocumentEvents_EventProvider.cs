@@ -567,7 +567,6 @@ namespace ESRI.Production.Desktop
         /// </summary>
         public void Dispose()
         {
-            this.Finalize();
             System.GC.SuppressFinalize(this);
         }
     }

@@ -53,7 +53,7 @@ namespace ESRI.Production.Desktop
 		/// <param name="y">Y coordinate for the context menu.</param>
 		/// <param name="handled">True if the context menu is handled, otherwise false.</param>
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		public virtual extern void OnContextMenu([In] int x, [In] int y, out bool handled);
+		public virtual extern void OnContextMenu([In] int x, [In] int y, ref bool handled);
 
 		/// <summary>
 		/// Occurs when the document is newly created.

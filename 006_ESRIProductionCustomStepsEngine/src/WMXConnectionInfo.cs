@@ -252,7 +252,7 @@ namespace ESRI.Production.CustomSteps.Engine
                 }
 
                 // check the workspace if it contains the WMX tables
-                IEnumDatasetName enumDatasetNames = ipCurrentWorkspace.DatasetNames[esriDatasetType.esriDTTable];
+                IEnumDatasetName enumDatasetNames = ipCurrentWorkspace.get_DatasetNames(esriDatasetType.esriDTTable);
                 IDatasetName ipDatasetName;
                 IDatasetName ipDatasetName_jtx_jobs = null;
                 IDatasetName ipDatasetName_jtx_tokens = null;

@@ -93,9 +93,9 @@ namespace ESRI.Production.Reviewer.ReviewerConsole
                     {
                         // Resources.GeneralExceptionError is used as a format string with the
                         // exception and severity as arguments.
-                        Console.WriteLine(Resources.GeneralExceptionError, ex, LoggerSeverityLevel.SEVERE);
+                        Console.WriteLine(Resources.GeneralExceptionError, ex, LoggerSeverityLevel.Error);
                         Console.WriteLine(ex.Message);
-                        Console.WriteLine(Resources.GeneralProcessNotRunWarning, LoggerSeverityLevel.WARNING);
+                        Console.WriteLine(Resources.GeneralProcessNotRunWarning, LoggerSeverityLevel.Warning);
                     }
                 }
                 catch (Exception exx)

@@ -480,6 +480,9 @@ namespace ESRI.Production.Reviewer.ReviewerService
                 case (int)RevServerController.ServerCommand.DumpConfigSettings:
                     RevServerController.ServerDumpConfig();
                     break;
+                case (int)RevServerController.ServerCommand.RunServiceJobNow:
+                    RevServerController.ServerRunServiceJobNow();
+                    break;
                 case (int)RevServerController.ServerCommand.ClearJobStatus:
                     if (mUpdateServerStatus != null)
                     {
@@ -1013,7 +1016,6 @@ namespace ESRI.Production.Reviewer.ReviewerService
         private void InitializeComponent()
         {
             this.eventLogInstaller1 = new System.Diagnostics.EventLogInstaller();
-            this.eventLogInstaller1.CategoryCount = 0;
             this.eventLogInstaller1.CategoryResourceFile = null;
             this.eventLogInstaller1.Log = "Application";
             this.eventLogInstaller1.MessageResourceFile = null;

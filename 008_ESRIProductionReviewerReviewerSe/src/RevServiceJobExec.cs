@@ -204,7 +204,7 @@ namespace ESRI.Production.Reviewer.ReviewerService
 				// If there is a config error, we must stop service execution
 				ServerLogging.Log(Resources.RevJobExecConfigError,
 																							mJobId, mJobRunNumber, ae,
-																							LoggerSeverityLevel.Severe);
+																							LoggerSeverityLevel.Error);
 				// A configuration error is logged and then rethrown so that the caller stops the
 				// service instead of running without a schedule.
 				throw;
@@ -482,7 +482,7 @@ namespace ESRI.Production.Reviewer.ReviewerService
 						aRevJob = null;
 					}
 					else
-						ServerLogging.Log(Resources.RevJobCreateFailedError, mJobId, jobRunNumber, LoggerSeverityLevel.Severe);
+						ServerLogging.Log(Resources.RevJobCreateFailedError, mJobId, jobRunNumber, LoggerSeverityLevel.Error);
 					
 					RevService.UpdateServerDiagnostics(this.JobId, jobRunNumber, "After ExecuteTheJob");
 				}

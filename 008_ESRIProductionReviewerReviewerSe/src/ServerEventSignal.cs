@@ -10,14 +10,15 @@ using ESRI.Production.Reviewer.ReviewerServiceLibrary.Properties;
 namespace ESRI.Production.Reviewer.ReviewerService
 {
     /// <summary>
-    /// The numeric values are explicit so that each signal keeps its code; None sits last at 3
-    /// rather than at zero.
+    /// The numeric values are explicit so that each signal keeps its code; None sits at 3
+    /// rather than at zero, and Timeout (no signal came in the wait) follows it.
     /// </summary>
     public enum ServerEventSignal
     {
-        ShutDown = 0,
-        DebugShowConfig = 1,
+        Shutdown = 0,
+        Control = 1,
         RunServiceJobNow = 2,
-        None = 3
+        None = 3,
+        Timeout = 4
     }
 }

@@ -40,7 +40,8 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
 
             // The dialog API takes the owner window handle as a 32-bit int, so the IntPtr is
             // narrowed here.
-            pGxDlg.DoModalOpen(mParentHandle.ToInt32(), out pEnumObj);
+            if (!pGxDlg.DoModalOpen(mParentHandle.ToInt32(), out pEnumObj) || pEnumObj == null)
+                return null;
 
             IGxObject pGxObject = pEnumObj.Next();
             ESRI.ArcGIS.Geodatabase.IWorkspace pWks = null;

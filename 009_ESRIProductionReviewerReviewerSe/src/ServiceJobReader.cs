@@ -25,9 +25,8 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
                 
                 
                 XmlDocument xDoc = this.LoadDom(sFileName, true);
-                // The config is built from the document's text, so it gets the whole file
-                // including the root element.
-                RevServiceJobConfig jobCfg = new RevServiceJobConfig(xDoc.OuterXml);
+                // The document was loaded only to check the XML; the config reads the file itself.
+                RevServiceJobConfig jobCfg = new RevServiceJobConfig(sFileName);
                 if (jobCfg.Initialize())
                 {
                     return jobCfg;

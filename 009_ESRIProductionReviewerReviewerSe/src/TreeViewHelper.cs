@@ -83,7 +83,7 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
 
             // Only file entries are checked on disk; other entry types go straight to reading
             // content.
-            if (BatchJobEntry.ConfigEntryType == revserviceBatchjobConfigEntry.fileEntry)
+            if (BatchJobEntry.ConfigEntryType == revserviceBatchjobConfigEntry.revserviceBCEFile)
             {
                 if (!Utilities.ValidateFile(BatchJobEntry.BatchJobFile, true, Utilities.BatchJobFileSuffix))
                 {

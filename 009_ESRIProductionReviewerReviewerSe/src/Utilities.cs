@@ -19,7 +19,7 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
     /// <summary>
     /// Controls who nofifies subscriber of the message.
     /// </summary>
-    public enum NotificationTypeEnum { NotifyWriter, NotifyReader }
+    public enum NotificationTypeEnum { NotifySender, NotifyReader }
 
     /// <summary>
     /// Static helper holder; the private constructor prevents instances.

@@ -101,26 +101,16 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
             if (mServiceConfig.HasBeenInitialized)
             {
                 // Populate Engine log widget
-                edtEngineLogFile.Text = mServiceConfig.RevEngineLogFolder + @"\PLTSReviewerBatch.log";
+                edtEngineLogFile.Text = Path.Combine(mServiceConfig.RevEngineLogFolder, "PLTSReViewerBatch.log");
 
                 // Populate the Server log file list
                 string sCurrentServerLogFile = Utilities.LoadFilesFromFolder(mServiceConfig.RevServiceLogFolder, "revserver", "log", this.cmbServerLogFile, true);
 
                 // Set up the status file widget
-                edtStatusFile.Text = mServiceConfig.RevServiceLogFolder + @"\RevServiceJobStatus.xml";
+                edtStatusFile.Text = Path.Combine(mServiceConfig.RevServiceLogFolder, Utilities.RevServiceJobStatusFile);
 
                 // Select server log file for most recent log
-                string sServerLogFilePath = "";
-                // This avoids a doubled separator. For example, "C:\Logs\" gives
-                // "C:\Logs\revserver.xml", and "C:\Logs" gives the same path.
-                if (mServiceConfig.RevServiceLogFolder.EndsWith(@"\"))
-                {
-                    sServerLogFilePath = mServiceConfig.RevServiceLogFolder + "revserver.xml";
-                }
-                else
-                {
-                    sServerLogFilePath = mServiceConfig.RevServiceLogFolder + @"\revserver.xml";
-                }
+                string sServerLogFilePath = Path.Combine(mServiceConfig.RevServiceLogFolder, Utilities.DefaultServerLogFile);
                 // Prefer an entry for revserver.xml. Otherwise select the file returned by
                 // LoadFilesFromFolder. If neither is in the list, nothing is selected.
                 if (this.cmbServerLogFile.Items.IndexOf(sServerLogFilePath) >= 0)

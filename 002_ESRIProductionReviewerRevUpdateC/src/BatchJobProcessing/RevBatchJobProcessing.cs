@@ -136,7 +136,7 @@ namespace ESRI.Production.Reviewer.RevUpdateCore.BatchJobProcessing
                 // as skipped here. For example, 1 + 1 + 2 + 0 skipped plus 6 loaded give a total
                 // of 10 and 4 skipped.
                 int iCount = mlstNoneFoundBatchJobs.Count + mlstErrorBatchJobs.Count + mlst93BatchJobs.Count + mlstBadWksBatchJobs.Count;
-                int iTotal = iCount + mdictBatchJobs.Count;
+                int iTotal = iCount - mlstBadWksBatchJobs.Count + mdictBatchJobs.Count;
 
                 strtext = string.Format(UpdateResources.Resources.LoadResultsSummaryMsg, iTotal.ToString());
 
@@ -248,7 +248,7 @@ namespace ESRI.Production.Reviewer.RevUpdateCore.BatchJobProcessing
             // ids stay dense: 0, 1, 2 and so on.
             RevBatchJobItem rbji = new RevBatchJobItem(mdictBatchJobs.Count, batchFile);
             rbji.Is93 = rbjwxml.Is93;
-            rbji.IsCurrent = rbjwxml.IsCurrent;
+            if (rbjwxml.IsCurrent) rbji.IsCurrent = true;
             XmlNodeList wsNodes = rbjwxml.SelectWorkspaces();
             if (wsNodes == null)
             {
@@ -543,11 +543,11 @@ namespace ESRI.Production.Reviewer.RevUpdateCore.BatchJobProcessing
                             AddConversionError(rbji.BatchJob, errString);
                         }
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
                         // Unsupported checks are still read from the source file, so the warning
                         // appears even when conversion fails.
-                        AddConversionError(rbji.BatchJob, UpdateResources.Resources.OpenBatchJobExceptionMsg);
+                        AddConversionError(rbji.BatchJob, string.Format(UpdateResources.Resources.OpenBatchJobExceptionMsg, ex.Message));
                         List<string> unsupported = UnsupportedChecks(rbji);
                         string errString = "";
                         if (unsupported.Count > 0)
@@ -984,7 +984,7 @@ namespace ESRI.Production.Reviewer.RevUpdateCore.BatchJobProcessing
                 //save to the cache
                 if (errList != null)
                 {
-                    mdictBatchJobLoadErrors.Add(sOriginalName, errList);
+                    foreach (string err in errList) AddConversionError(sOriginalName, err);
                 }
             }
             

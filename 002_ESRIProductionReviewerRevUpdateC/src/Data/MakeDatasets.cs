@@ -106,7 +106,7 @@ namespace ESRI.Production.Reviewer.RevUpdateCore.Data
                 foreach (int wid in l)
                 {
                     GDBWorkspaceInfo wsInfo = procBatchJobs.GetWorkspaceConversionInfo(wid);
-                    if (wsInfo.IsValid != GDBWorkspaceInfo.InvalidStatus.DoeNotExist)
+                    if (wsInfo.IsValid != WorkspaceIsValid.ValidateError)
                     {
                         DataRow batchRow = BatchJobsForConversion.NewRow();
                         batchRow["batchid"] = kvbatch.Value.BatchJobID;
@@ -126,7 +126,7 @@ namespace ESRI.Production.Reviewer.RevUpdateCore.Data
                 foreach (int wid in l)
                 {
                     GDBWorkspaceInfo wsInfo = procBatchJobs.GetWorkspaceConversionInfo(wid);
-                    if (wsInfo.IsValid == GDBWorkspaceInfo.InvalidStatus.DoeNotExist)
+                    if (wsInfo.IsValid == WorkspaceIsValid.ValidateError)
                     {
                         DataRow batchRow = BatchJobsForConversion.NewRow();
                         batchRow["batchid"] = kvbatch.Value.BatchJobID;
@@ -194,7 +194,7 @@ namespace ESRI.Production.Reviewer.RevUpdateCore.Data
             dc.DataType = Type.GetType("System.Int32");
             dc.ColumnName = "isvalid";
             dc.Caption = "Valid ";
-            dc.DefaultValue = (int)GDBWorkspaceInfo.InvalidStatus.Valid;
+            dc.DefaultValue = (int)WorkspaceIsValid.ValidateOK;
             workspaces.Columns.Add(dc);
 
             DataTable batchJobs = new DataTable("batchjobs");
@@ -288,7 +288,7 @@ namespace ESRI.Production.Reviewer.RevUpdateCore.Data
             dc.DataType = Type.GetType("System.Int32");
             dc.ColumnName = "isvalid";
             dc.Caption = "Valid ";
-            dc.DefaultValue = (int)GDBWorkspaceInfo.InvalidStatus.Valid;
+            dc.DefaultValue = (int)WorkspaceIsValid.ValidateOK;
             batchJobConv.Columns.Add(dc);
 
             // Only a repeat call finds an existing DataSet; the first call skips this cleanup.

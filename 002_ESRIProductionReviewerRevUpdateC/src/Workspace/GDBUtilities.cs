@@ -19,6 +19,28 @@ namespace ESRI.Production.Reviewer.RevUpdateCore.Workspace
             list.Add(ipFilter);
             return BrowseForObject(hwnd, strTitleBarText, strButton, strWorkspacePath, list);
         }
+
+        /// <summary>
+        /// Shows the modal Catalog dialog with the given filters and returns the first chosen
+        /// object, or null when the user cancels.
+        /// </summary>
+        public static IGxObject BrowseForObject(IntPtr hwnd, string strTitleBarText, string strButton, string strWorkspacePath, List<IGxObjectFilter> filters)
+        {
+            IGxDialog pGxDlg = new GxDialogClass();
+            IGxObjectFilterCollection pFilters = (IGxObjectFilterCollection)pGxDlg;
+            foreach (IGxObjectFilter filter in filters)
+            {
+                pFilters.AddFilter(filter, false);
+            }
+            pGxDlg.Title = strTitleBarText;
+            pGxDlg.ButtonCaption = strButton;
+            pGxDlg.StartingLocation = strWorkspacePath;
+
+            IEnumGxObject pEnumObj = null;
+            if (!pGxDlg.DoModalOpen(hwnd.ToInt32(), out pEnumObj) || pEnumObj == null)
+                return null;
+            return pEnumObj.Next();
+        }
         public static IWorkspace BrowseForWorkspace(IntPtr HWND, string strWorkspacePath)
         {
             // Pop the Catalog and filter for just workspaces

@@ -126,15 +126,15 @@ namespace ESRI.Production.Reviewer.RevUpdateCore.Workspace
 
 						// Now get instance
 						string instanceName = "";
-						// If INSTANCE is absent, iStartBlock becomes -1 and the IndexOf on the
-						// next line throws. The search starts at the end of the SERVER value, so
-						// an INSTANCE key that comes before SERVER is not found.
+						// If INSTANCE is absent, the name is the server alone. The search starts at
+						// the end of the SERVER value, so an INSTANCE key that comes before SERVER
+						// is not found.
 						iStartBlock = xmlWks.IndexOf(
 							"INSTANCE</Key><Value xsi:type=\"xs:string\">",
 							iEndBlock,
 							StringComparison.CurrentCultureIgnoreCase);
 
-						iEndBlock = xmlWks.IndexOf("</Value>", iStartBlock, StringComparison.CurrentCultureIgnoreCase);
+						iEndBlock = (iStartBlock < 0) ? -1 : xmlWks.IndexOf("</Value>", iStartBlock, StringComparison.CurrentCultureIgnoreCase);
 						if (iEndBlock > 0)
 						{
 							instanceName = xmlWks.Substring(

@@ -23,6 +23,10 @@ namespace ESRI.Production.Reviewer.RevServiceManage
 
         private ServiceController mController = null;
         private CommonDefs.ServiceConfigurationState mServiceConfigState;
+        /// <summary>
+        /// Set when the last InitializeRevServiceProperties got the service's reply.
+        /// </summary>
+        private bool mbServiceAnswered = false;
 
         /// <summary>
         /// Constructor
@@ -62,6 +66,12 @@ namespace ESRI.Production.Reviewer.RevServiceManage
                 {
                     mController = null;
                     throw;
+                }
+                catch (System.NotImplementedException)
+                {
+                    // No service manager to ask (Mono): the service is treated as absent and the
+                    // caller goes on with the TCP query.
+                    mController = null;
                 }
             }
 
@@ -176,8 +186,9 @@ namespace ESRI.Production.Reviewer.RevServiceManage
         {
             get
             {
+                // Without a service manager the service runs when it answered the TCP query.
                 if (mController == null)
-                    return false;
+                    return mbServiceAnswered;
 
                 // Paused and PausePending count as neither running nor stopped, so both Start and
                 // Stop do nothing in those states.
@@ -287,6 +298,7 @@ namespace ESRI.Production.Reviewer.RevServiceManage
             msServiceNotificationFile = "";
             msServiceLogFolder = "";
             msServiceConfigFile = "";
+            mbServiceAnswered = false;
             try
             {
                 Int32 port = CommonDefs.DefaultPortNumber;
@@ -327,6 +339,7 @@ namespace ESRI.Production.Reviewer.RevServiceManage
                                 msServiceNotificationFile = ss[1];
                                 msServiceConfigFile = ss[2];
                                 msServiceAppConfigFile = ss[3];
+                                mbServiceAnswered = true;
                                 try
                                 {
                                     // Parsing ignores case, and a numeric string also parses even

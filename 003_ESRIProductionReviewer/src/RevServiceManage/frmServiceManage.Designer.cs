@@ -24,6 +24,7 @@ namespace ESRI.Production.Reviewer.RevServiceManage
             this.mnuServiceProperties = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuSpoolConfiguration = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuClearJobStatus = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuRunServiceJobNow = new System.Windows.Forms.ToolStripMenuItem();
             this.lvServiceInfo = new System.Windows.Forms.ListView();
             this.chName = new System.Windows.Forms.ColumnHeader();
             this.chDesc = new System.Windows.Forms.ColumnHeader();
@@ -72,7 +73,8 @@ namespace ESRI.Production.Reviewer.RevServiceManage
             this.CustomCommands.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.mnuServiceProperties,
             this.mnuSpoolConfiguration,
-            this.mnuClearJobStatus});
+            this.mnuClearJobStatus,
+            this.mnuRunServiceJobNow});
             this.CustomCommands.Image = global::ESRI.Production.Reviewer.ReviewerServiceControllerLibrary.RevServiceManage.ResourceString.triangle;
             resources.ApplyResources(this.CustomCommands, "CustomCommands");
             this.CustomCommands.Name = "CustomCommands";
@@ -94,6 +96,12 @@ namespace ESRI.Production.Reviewer.RevServiceManage
             this.mnuClearJobStatus.Name = "mnuClearJobStatus";
             resources.ApplyResources(this.mnuClearJobStatus, "mnuClearJobStatus");
             this.mnuClearJobStatus.Click += new System.EventHandler(this.ToolStripMenuItem_Click);
+            // 
+            // mnuRunServiceJobNow
+            // 
+            this.mnuRunServiceJobNow.Name = "mnuRunServiceJobNow";
+            resources.ApplyResources(this.mnuRunServiceJobNow, "mnuRunServiceJobNow");
+            this.mnuRunServiceJobNow.Click += new System.EventHandler(this.ToolStripMenuItem_Click);
             // 
             // lvServiceInfo
             // 
@@ -151,6 +159,7 @@ namespace ESRI.Production.Reviewer.RevServiceManage
         private System.Windows.Forms.ToolStripMenuItem mnuServiceProperties;
         private System.Windows.Forms.ToolStripMenuItem mnuSpoolConfiguration;
         private System.Windows.Forms.ToolStripMenuItem mnuClearJobStatus;
+        private System.Windows.Forms.ToolStripMenuItem mnuRunServiceJobNow;
         private System.Windows.Forms.ListView lvServiceInfo;
         private System.Windows.Forms.Label lblStatus;
         private System.Windows.Forms.ColumnHeader chName;

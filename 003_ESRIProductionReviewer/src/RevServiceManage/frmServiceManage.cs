@@ -226,7 +226,7 @@ namespace ESRI.Production.Reviewer.RevServiceManage
             {
                 MessageBox.Show(
                     ResourceString.RevServiceStartError + Environment.NewLine + 
-                    ex.Message + " " + ex.InnerException.Message, 
+                    ex.Message + (ex.InnerException != null ? " " + ex.InnerException.Message : ""), 
                     ResourceString.RevServiceStartErrorCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
@@ -245,7 +245,7 @@ namespace ESRI.Production.Reviewer.RevServiceManage
             {
                 MessageBox.Show(
                     ResourceString.RevServiceStopError + Environment.NewLine +
-                    ex.Message + " " + ex.InnerException.Message,
+                    ex.Message + (ex.InnerException != null ? " " + ex.InnerException.Message : ""),
                     ResourceString.RevServiceStopErrorCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
            
@@ -265,7 +265,7 @@ namespace ESRI.Production.Reviewer.RevServiceManage
             {
                 MessageBox.Show(
                     ResourceString.RevServiceRestartError + Environment.NewLine +
-                    ex.Message + " " + ex.InnerException.Message,
+                    ex.Message + (ex.InnerException != null ? " " + ex.InnerException.Message : ""),
                     ResourceString.RevServiceRestartErrorCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }

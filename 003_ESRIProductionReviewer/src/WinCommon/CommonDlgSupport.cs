@@ -10,7 +10,7 @@ namespace ESRI.Production.Reviewer.WinCommon
     {
         /// <summary>
         /// Shared by OpenFile and SaveFile, so a folder picked in either becomes the start folder
-        /// of the next dialog. It is set to the picked path up to its last backslash:
+        /// of the next dialog. It is set to the picked file's folder:
         /// "C:\data\run.xml" gives "C:\data".
         /// </summary>
         public static string	msInitialFolder;
@@ -82,7 +82,7 @@ namespace ESRI.Production.Reviewer.WinCommon
             msPickedFile = ofd.FileName;
 
             // save the picked folder to start the next dialog in the correct directory
-            msInitialFolder = ofd.FileName.Substring(0, ofd.FileName.LastIndexOf("\\")); 
+            msInitialFolder = System.IO.Path.GetDirectoryName(ofd.FileName);
 
             //free the dialog
             ofd = null;
@@ -138,7 +138,7 @@ namespace ESRI.Production.Reviewer.WinCommon
             msPickedFile = sfd.FileName;
 
             // save the picked folder to start the next dialog in the correct directory
-            msInitialFolder = sfd.FileName.Substring(0, sfd.FileName.LastIndexOf("\\")); 
+            msInitialFolder = System.IO.Path.GetDirectoryName(sfd.FileName);
 
             //free the dialog
             sfd = null;

@@ -10,8 +10,13 @@ namespace ESRI.Production.Reviewer.Common
   {
     public enum ServiceConfigurationState
     {
-      Invalid,
-      Valid
+      // The names the service sends (ToString) and the controller reads; declared first so that
+      // ToString gives them rather than their aliases.
+      NotConfigured,
+      Configured,
+      Invalid = NotConfigured,
+      Valid = Configured,
+      csAllOk = Configured
     }
     //common defines
     public const string DefaultServiceLabel= "RevService";

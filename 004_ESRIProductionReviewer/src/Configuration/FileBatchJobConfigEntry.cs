@@ -24,7 +24,7 @@ namespace ESRI.Production.Reviewer.Configuration
 		/// Constructor.
 		/// </summary>
 		/// <param name="strBatchJobfile"></param>
-		public FileBatchJobConfigEntry(string strBatchJobfile) : base(strBatchJobfile, BatchJobConfigEntry.revserviceBatchjobConfigEntry.revserviceBCEFile)
+		public FileBatchJobConfigEntry(string strBatchJobfile) : base(strBatchJobfile, revserviceBatchjobConfigEntry.revserviceBCEFile)
 		{
 		}
 
@@ -32,7 +32,7 @@ namespace ESRI.Production.Reviewer.Configuration
 		/// Constructor.
 		/// </summary>
 		/// <param name="node"></param>
-		public FileBatchJobConfigEntry(XmlNode node) : base(node, BatchJobConfigEntry.revserviceBatchjobConfigEntry.revserviceBCEFile)
+		public FileBatchJobConfigEntry(XmlNode node) : base(node, revserviceBatchjobConfigEntry.revserviceBCEFile)
 		{
 		}
 

@@ -37,7 +37,7 @@ namespace ESRI.Production.Reviewer.Configuration
 		/// Constructor.
 		/// </summary>
 		/// <param name="strBatchJobFile"></param>
-		public PLBatchJobConfigEntry(string strBatchJobFile) : base(strBatchJobFile, BatchJobConfigEntry.revserviceBatchjobConfigEntry.revserviceBCEProductLibrary)
+		public PLBatchJobConfigEntry(string strBatchJobFile) : base(strBatchJobFile, revserviceBatchjobConfigEntry.revserviceBCEProductLibrary)
 		{
 		
 		}
@@ -46,7 +46,7 @@ namespace ESRI.Production.Reviewer.Configuration
 		/// Constructor
 		/// </summary>
 		/// <param name="node"></param>
-		public PLBatchJobConfigEntry(XmlNode node) : base(node, BatchJobConfigEntry.revserviceBatchjobConfigEntry.revserviceBCEProductLibrary)
+		public PLBatchJobConfigEntry(XmlNode node) : base(node, revserviceBatchjobConfigEntry.revserviceBCEProductLibrary)
 		{
 			// Attribute rules: "pl" and "type" are required, "pc" is optional, and "dmv" is
 			// required only when "pc" is absent.

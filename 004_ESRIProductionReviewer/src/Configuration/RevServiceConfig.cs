@@ -373,6 +373,11 @@ namespace ESRI.Production.Reviewer.Configuration
             try
             {
                 xmlDoc = XMLFile.ReadXMLContent(configFileContent);
+                if (xmlDoc == null)
+                {
+                    msLastError += "\r\n" + string.Format(Properties.Resources.ConfigFileFormatError, mConfigFilePath) + "\r\n" + XMLFile.LastError;
+                    return false;
+                }
             }
             catch (XmlException xe)
             {
@@ -531,9 +536,9 @@ namespace ESRI.Production.Reviewer.Configuration
             // read back.
             foreach (string settingName in mDictSettings.Keys)
             {
-                for (int i = 0; i < mNoWriteEntryParams.Length; i++)
+                if (Array.IndexOf(mNoWriteEntryParams, settingName) >= 0)
                 {
-                    settingName.CompareTo(mNoWriteEntryParams[i]);
+                    continue;
                 }
                 // The job list is written as one add entry per job, each with the same key,
                 // carrying only the job file path. Settings changed inside a job are therefore not

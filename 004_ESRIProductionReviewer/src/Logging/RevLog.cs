@@ -847,6 +847,14 @@ namespace ESRI.Production.Reviewer.Logging
     }
 
     /// <summary>
+    /// Accessible WriteInnerExToOuterEx: the exception and its inner exceptions as one string
+    /// </summary>
+    static public string WriteInnerExToOuterEx(System.Exception ex)
+    {
+      return mpLogger.WriteInnerExToOuterEx(ex, "");
+    }
+
+    /// <summary>
     /// Accessible Exception Logging
     /// </summary>
     static public void LogException(System.Exception ex)

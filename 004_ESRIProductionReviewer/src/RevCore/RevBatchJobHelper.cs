@@ -66,7 +66,7 @@ namespace ESRI.Production.Reviewer.RevCore
             statusMsg = "";
 
             // Validate the file exists and can be loaded
-            if ((batchJobEntry.ConfigEntryType == BatchJobConfigEntryTypeEnum.ConfigBatchJobFile) && 
+            if ((batchJobEntry.ConfigEntryType == revserviceBatchjobConfigEntry.revserviceBCEFile) && 
                 (!System.IO.File.Exists(batchJobEntry.BatchJobFile)))
             {
                 statusMsg = string.Format(Resources.BatchJobFileDoesNotExistError, batchJobEntry.BatchJobFile);

@@ -19,6 +19,7 @@ namespace ESRI.Production.Reviewer.RevCore
 		/// Error
 		/// </summary>
 		Error           =3,
+		None            =0,
 	}
 
     /// <summary>
@@ -33,7 +34,10 @@ namespace ESRI.Production.Reviewer.RevCore
 		/// <summary>
 		/// NotifyReader - Reader.
 		/// </summary>
-		NotifyReader    =1
+		NotifyReader    =1,
+		// The service writes, a single reader reads.
+		Service         =NotifyWriter,
+		Single          =NotifyReader
 	}
 
 
@@ -86,5 +90,10 @@ namespace ESRI.Production.Reviewer.RevCore
         /// revSJSStatusNotRun
         /// </summary>
         revSJSStatusNotRun,
+        // The names the service's status report reads.
+        PYTHONSTATUS_SUCCEEDED = revSJSOk,
+        PYTHONSTATUS_ERROR = revSJSError,
+        PYTHONSTATUS_SUCCEEDEDERRORINFILEWRITE = revSJSErrorOnRecords,
+        PYTHONSTATUS_NOTCOMPLETE = revSJSStatusNotRun,
     }
 }

@@ -62,7 +62,7 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController.Properties
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("RevConfigFilePath")]
+        [global::System.Configuration.DefaultSettingValueAttribute("RevServiceConfigFilePath")]
         public string AppSettingsConfigFileTag
         {
             get

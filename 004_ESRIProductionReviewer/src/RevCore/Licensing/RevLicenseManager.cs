@@ -20,7 +20,7 @@ namespace ESRI.Production.Reviewer.RevCore.Licensing
             "Basic", "Standard", "Advanced"
         };
         public static readonly List<esriLicenseExtensionCode> DefaultExtensionCodes =
-            new List<esriLicenseExtensionCode> { esriLicenseExtensionCode.esriLicenseExtensionCodeDataReViewer };
+            new List<esriLicenseExtensionCode> { esriLicenseExtensionCode.esriLicenseExtensionCodeDataReviewer };
         private static readonly object sync = new object();
         /// <summary>
         /// The count is static, so every instance shares one count of active checkouts across jobs,
