@@ -85,7 +85,7 @@ namespace ESRI.Production.Engine
         {
             FileGdb store = StoreOf(workspace);
             if (store.FindTable(AdminTable) == null) throw new COMException("The workspace holds no Reviewer tables: " + workspace.PathName);
-            store.Update(AdminTable, AdminRow(store), new Dictionary<string, object> { { "ADMINPATH", admin.PathName } });
+            store.Update(AdminTable, AdminRow(store), new Dictionary<string, object> { { "ADMINPATH", System.IO.Path.GetFullPath(admin.PathName) } });
         }
 
         /// <summary>The admin workspace recorded in the workspace, or null when none is.</summary>

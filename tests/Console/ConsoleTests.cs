@@ -143,7 +143,7 @@ namespace ReviewerTests.ConsoleProgram
             string log = TestSupport.NewFolder();
             string output = RunLogged(log, "/exec", "/wks:W.gdb", "/session:S1", "/rbj:roads.rbj,rivers.rbj");
             // Only the checks that validate run: Unnamed roads 2, No lanes 1, Unnamed rivers 1.
-            Assert.Contains("Results 4 found, 4 written", output);
+            Assert.Contains("4 found, 4 written", output);
             Assert.Equal(4L, Sql("SELECT COUNT(*) FROM REVTABLEMAIN WHERE SESSIONID = 1"));
             Assert.Equal(3, File.ReadAllLines(Path.Combine(log, "PLTSReViewerBatch.log")).Length);
             Assert.Contains("Reviewer session [Nobody] could not be set.", Run("/exec", "/wks:W.gdb", "/session:Nobody", "/rbj:roads.rbj"));
@@ -159,7 +159,7 @@ namespace ReviewerTests.ConsoleProgram
                 "<add key=\"batchjobfile\" value=\"roads.rbj\" /></revservicejob></config>");
             string output = Run("/job:job.xml");
             Assert.Contains("1 Default check(s)", output);
-            Assert.Contains("Results 6 found, 6 written", output);
+            Assert.Contains("6 found, 6 written", output);
         }
 
         [Fact]

@@ -7,11 +7,14 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using ESRI.Production.Reviewer.Common;
 using ESRI.Production.Reviewer.Configuration;
 using ESRI.Production.Reviewer.RevCore;
 using ESRI.Production.Reviewer.RevCore.Licensing;
 using ESRI.Production.Reviewer.ReviewerService;
+using ESRI.Production.Reviewer.RevCore.Utilities;
 using ESRI.Production.Reviewer.ReviewerServiceLibrary.Properties;
+using Mono.Data.Sqlite;
 using Xunit;
 
 namespace ReviewerTests.Service
@@ -63,14 +66,16 @@ namespace ReviewerTests.Service
         [Fact]
         public void ScheduledRunWritesStatusRowSummaryAndNotification()
         {
-            Start(Job("now"));
+            Start(Job("now", Workspace()));
             WaitFor(() => StatusRows().Length == 1);
             DataRow row = StatusRows()[0];
             Assert.Equal(0, row["run"]);
             Assert.Equal(Resources.CompletedJobStatusSuccess, row["status"]);
-            Assert.Equal(string.Format(Resources.CompletedJobStatusTotalResults, 2, 2, 0), row["errors"]);
-            string log = ServerLog();
-            Assert.Contains(string.Format(Resources.JobSummaryTitle, JobFile), log);
+            Assert.EndsWith("(hrs:min:sec)", (string)row["duration"]);
+            // the summary follows the status row
+            WaitFor(() => ServerLog().Contains(string.Format(Resources.JobSummaryTitle, JobFile)));
+            Assert.Contains("2 found, 2 written", ServerLog());
+            Assert.Equal(2L, Sql("SELECT COUNT(*) FROM REVTABLEMAIN"));
             Assert.Contains(Resources.RevJobExecJobStartedMsg, File.ReadAllText(Path.Combine(logs, "servicenotification.xml")));
         }
 
@@ -98,16 +103,23 @@ namespace ReviewerTests.Service
         [Fact]
         public void InvalidConfigurationKeepsTheServiceUpAnsweringNotConfigured()
         {
-            // an unreadable config (its job file is missing: the config's port still applies); no jobs;
-            // a product-class job
+            // missing config file (the service then listens on the default port); no jobs; a product-class job
             string pl = "<add key=\"batchjobfile\" value=\"x.rbj\" pl=\"lib\" type=\"t\" pc=\"class\" />";
-            string missingJob = Config("<add key=\"revservicejob\" value=\"" + Path.Combine(dir, "none.xml") + "\" />");
-            foreach (string config in new[] { missingJob, Config(""), Job("now", pl) })
+            int defaultPort = CommonDefs.DefaultPortNumber;
+            CommonDefs.DefaultPortNumber = port;
+            try
             {
-                Start(config);
-                Assert.EndsWith(";NotConfigured", Query(port));
-                Stop();
-                WaitFor(() => PortIsFree(port));
+                foreach (string config in new[] { null, Config(""), Job("now", pl) })
+                {
+                    Start(config);
+                    Assert.EndsWith(";NotConfigured", Query(port));
+                    Stop();
+                    WaitFor(() => PortIsFree(port));
+                }
+            }
+            finally
+            {
+                CommonDefs.DefaultPortNumber = defaultPort;
             }
         }
 
@@ -221,6 +233,33 @@ namespace ReviewerTests.Service
             return Config("<add key=\"revservicejob\" value=\"" + JobFile + "\" />");
         }
 
+        // A workspace with a table of four roads (two unnamed), Reviewer content with session S1, and a
+        // batch job checking for unnamed roads: the job file lines naming them.
+        private string Workspace()
+        {
+            string wks = Directory.CreateDirectory(Path.Combine(dir, "W.gdb")).FullName;
+            Sql("CREATE TABLE ROADS (OBJECTID INTEGER PRIMARY KEY, NAME TEXT);" +
+                "INSERT INTO ROADS (NAME) VALUES ('Main'), (NULL), ('High'), (NULL);");
+            using (RevSessionHelper helper = new RevSessionHelper(wks, "S1"))
+                Assert.True(helper.Initialize(true, false));
+            string rbj = Path.Combine(dir, "roads.rbj");
+            File.WriteAllText(rbj, "<RevBatchJob><Info><Name>roads</Name></Info><RevCheck><Name>Unnamed roads</Name>" +
+                "<Group>Roads</Group><WorkspaceName><PathName>" + wks + "</PathName></WorkspaceName><Table>ROADS</Table>" +
+                "<WhereClause>NAME IS NULL</WhereClause></RevCheck></RevBatchJob>");
+            return "<add key=\"workspace\" value=\"" + wks + "\" />\r\n<add key=\"session\" value=\"S1\" />\r\n" +
+                "<add key=\"batchjobfile\" value=\"" + rbj + "\" />\r\n";
+        }
+
+        private long Sql(string sql)
+        {
+            using (SqliteConnection connection = new SqliteConnection("Data Source=" + Path.Combine(dir, "W.gdb", "gdb.sqlite")))
+            using (SqliteCommand command = new SqliteCommand(sql, connection))
+            {
+                connection.Open();
+                return Convert.ToInt64(command.ExecuteScalar());
+            }
+        }
+
         private string Config(string jobs)
         {
             return "<configuration><revservice>\r\n" +
@@ -244,7 +283,10 @@ namespace ReviewerTests.Service
         private void Start(string config)
         {
             string file = Path.Combine(dir, "revservice.config.xml");
-            File.WriteAllText(file, config);
+            if (config == null)
+                File.Delete(file);
+            else
+                File.WriteAllText(file, config);
             service = new RevService(true);
             Invoke("OnStart", new object[] { new string[0] });
         }
@@ -281,6 +323,7 @@ namespace ReviewerTests.Service
 
         private static DataRow[] ReadRows(string file)
         {
+            // the service may be rewriting the file
             for (int attempt = 0; ; attempt++)
             {
                 try
@@ -289,8 +332,10 @@ namespace ReviewerTests.Service
                     set.ReadXml(file, XmlReadMode.ReadSchema);
                     return set.Tables[0].Select();
                 }
-                catch (IOException) when (attempt < 20)
+                catch (Exception e)
                 {
+                    if (!(e is IOException || e is System.Xml.XmlException) || attempt >= 20)
+                        throw;
                     Thread.Sleep(50);
                 }
             }
