@@ -323,7 +323,7 @@ namespace ReviewerTests.Service
 
         private static DataRow[] ReadRows(string file)
         {
-            // the service may be rewriting the file
+            // the service may be rewriting the file, or not have written it yet (a run takes a while)
             for (int attempt = 0; ; attempt++)
             {
                 try
@@ -334,7 +334,7 @@ namespace ReviewerTests.Service
                 }
                 catch (Exception e)
                 {
-                    if (!(e is IOException || e is System.Xml.XmlException) || attempt >= 20)
+                    if (!(e is IOException || e is System.Xml.XmlException) || attempt >= 600)
                         throw;
                     Thread.Sleep(50);
                 }
