@@ -83,7 +83,7 @@ namespace ESRI.Production.Engine
     {
         IRevResourceCollection GetResourcesFromCheckConfig(IRevCheckConfig config);
     }
-    /// <summary>Check configurations of the stand-in name no resources.</summary>
+    /// <summary>A table check's configuration names its table as the resource; other configurations name none.</summary>
     public class CheckConfigHelperClass : ICheckConfigHelper
     {
         public IRevResourceCollection GetResourcesFromCheckConfig(IRevCheckConfig config)
@@ -267,7 +267,7 @@ namespace ESRI.Production.Engine
         IRevSessionNameEnum GetRevSessionNames(IWorkspace workspace);
         IRevSession NewRevSession(IWorkspace workspace, IWorkspace adminWorkspace, string versionName, string userName, object reserved1, object reserved2);
     }
-    /// <summary>Session management over a workspace; the stand-in's workspaces hold no session tables.</summary>
+    /// <summary>Session management over a workspace's Reviewer tables (ReviewerSessions.cs).</summary>
     public class RevSessionManagerClass : IRevSessionManager
     {
         public bool WorkspaceContainsRevTables(IWorkspace workspace, bool checkAdmin)
@@ -405,7 +405,7 @@ namespace ESRI.Production.Engine
     public class RevUtilsClass : RevUtils, IPLReviewerUtilities
     {
         public object ReviewerSpatialReference { get { return null; } }
-        /// <summary>A job named for the default checks; the stand-in has no check types to put in it.</summary>
+        /// <summary>A job named for the default checks, with a table check for each check type.</summary>
         public IRevBatchJob GetDefaultBatchJob(IResourceRegistry registry, IStringArray checkTypes)
         {
             IRevBatchJob job = new RevBatchJobClass();

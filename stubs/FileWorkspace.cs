@@ -177,22 +177,19 @@ namespace ESRI.ArcGIS.Geodatabase
         {
             if (mPos >= mRows.Count) return null;
             KeyValuePair<int, object[]> row = mRows[mPos++];
-            return new FileRow(mTable, Fields, row.Key, row.Value);
+            return new FileRow(mTable, row.Key, row.Value);
         }
     }
 
-    /// <summary>One row: values by field index; Store writes the changed ones back.</summary>
+    /// <summary>One row: values by field index.</summary>
     public class FileRow : IFeature
     {
         private readonly FileTable mTable;
-        private readonly IFields mFields;
         private readonly object[] mValues;
-        private readonly Dictionary<string, object> mChanged = new Dictionary<string, object>();
 
-        internal FileRow(FileTable table, IFields fields, int oid, object[] values)
+        internal FileRow(FileTable table, int oid, object[] values)
         {
             mTable = table;
-            mFields = fields;
             OID = oid;
             mValues = values;
         }
@@ -200,25 +197,12 @@ namespace ESRI.ArcGIS.Geodatabase
         public int OID { get; private set; }
         public ITable Table { get { return mTable; } }
         public object get_Value(int index) { return mValues[index]; }
-
-        public void set_Value(int index, object value)
-        {
-            mValues[index] = value;
-            mChanged[mFields.get_Field(index).Name] = value;
-        }
-
-        public void Store()
-        {
-            mTable.Store.Update(mTable.Name, OID, mChanged);
-            mChanged.Clear();
-        }
     }
 
     public class FileFields : IFields
     {
         private readonly List<string> mNames;
         internal FileFields(List<string> names) { mNames = names; }
-        public int FieldCount { get { return mNames.Count; } }
         public IField get_Field(int index) { return new FileField(mNames[index]); }
         public int FindField(string name)
         {

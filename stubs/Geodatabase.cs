@@ -117,7 +117,6 @@ namespace ESRI.ArcGIS.Geodatabase
     }
     public interface IFields
     {
-        int FieldCount { get; }
         IField get_Field(int index);
         int FindField(string name);
         int FindFieldByAliasName(string name);
@@ -143,13 +142,11 @@ namespace ESRI.ArcGIS.Geodatabase
     public interface IQueryFilter
     {
         string WhereClause { get; set; }
-        string SubFields { get; set; }
     }
     public class QueryFilterClass : IQueryFilter
     {
-        public QueryFilterClass() { SubFields = "*"; WhereClause = ""; }
+        public QueryFilterClass() { WhereClause = ""; }
         public string WhereClause { get; set; }
-        public string SubFields { get; set; }
     }
     public interface ICursor
     {
@@ -169,8 +166,6 @@ namespace ESRI.ArcGIS.Geodatabase
     {
         ITable Table { get; }
         object get_Value(int index);
-        void set_Value(int index, object value);
-        void Store();
     }
     public interface IFeatureClass : ITable
     {

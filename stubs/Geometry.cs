@@ -2,9 +2,4 @@
 namespace ESRI.ArcGIS.Geometry
 {
     public enum esriGeometryType { esriGeometryNull = 0, esriGeometryPoint = 1, esriGeometryMultipoint = 2, esriGeometryPolyline = 3, esriGeometryPolygon = 4 }
-
-    public interface ISpatialReference
-    {
-        string Name { get; }
-    }
 }

@@ -1,7 +1,8 @@
 // Stand-in of the host's Reviewer checks and batch-job files, plain and written from the project's callers.
 // A batch-job file is XML: a root RevBatchJob with an Info element (Name, CreatedBy, CreationDate,
 // LastEditDate, LastEditedBy) and RevCheck elements (Name, Description, Category, Group, a WorkspaceName
-// holding a PathName, Table, WhereClause). A check selects the rows of its table that its where clause
+// holding a PathName, Table, WhereClause). The other elements of a check and of its WorkspaceName are kept as
+// read and written back after these. A check selects the rows of its table that its where clause
 // selects; validating it reports an error when its workspace or table is missing. Running a batch job
 // gives one result per selected row and, with an engine log file, one line per check in it.
 using System;
@@ -20,6 +21,8 @@ namespace ESRI.Production.Engine
         public string WorkspacePath = "";
         public string TableName = "";
         public string WhereClause = "";
+        /// <summary>The check's elements, and its WorkspaceName's, that this stand-in does not model, as read.</summary>
+        public readonly List<XmlNode> OtherElements = new List<XmlNode>(), OtherWorkspaceElements = new List<XmlNode>();
     }
 
     /// <summary>A check over one table: each row its where clause selects is a result.</summary>
@@ -105,6 +108,7 @@ namespace ESRI.Production.Engine
     internal static class RevBatchJobFile
     {
         private static readonly string[] msInfo = { "Name", "CreatedBy", "CreationDate", "LastEditDate", "LastEditedBy" };
+        private static readonly string[] msCheck = { "Name", "Description", "Category", "Group", "WorkspaceName", "Table", "WhereClause" };
 
         /// <summary>Reads a batch-job file; throws when it is not XML with a RevBatchJob root.</summary>
         internal static IRevBatchJob Read(string fileName)
@@ -133,6 +137,8 @@ namespace ESRI.Production.Engine
                 config.WorkspacePath = Text(node, "WorkspaceName/PathName");
                 config.TableName = Text(node, "Table");
                 config.WhereClause = Text(node, "WhereClause");
+                foreach (XmlNode other in node.SelectNodes("*")) if (Array.IndexOf(msCheck, other.Name) < 0) config.OtherElements.Add(other);
+                foreach (XmlNode other in node.SelectNodes("WorkspaceName/*")) if (other.Name != "PathName") config.OtherWorkspaceElements.Add(other);
                 job.Add(check.Group, check);
             }
             return job;
@@ -162,9 +168,12 @@ namespace ESRI.Production.Engine
                 Add(node, "Category", pair.Value.Category);
                 Add(node, "Group", pair.Key);
                 RevTableCheckConfig config = pair.Value.Config as RevTableCheckConfig ?? new RevTableCheckConfig();
-                Add(Add(node, "WorkspaceName", null), "PathName", config.WorkspacePath);
+                XmlElement workspace = Add(node, "WorkspaceName", null);
+                Add(workspace, "PathName", config.WorkspacePath);
+                foreach (XmlNode other in config.OtherWorkspaceElements) workspace.AppendChild(doc.ImportNode(other, true));
                 Add(node, "Table", config.TableName);
                 Add(node, "WhereClause", config.WhereClause);
+                foreach (XmlNode other in config.OtherElements) node.AppendChild(doc.ImportNode(other, true));
             }
             doc.Save(job.Info.BatchJobName);
         }

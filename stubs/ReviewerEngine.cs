@@ -1,5 +1,4 @@
 // Plain stand-in of the GIS host's ESRI.Production.Reviewer.Engine types, written from the project's callers.
-// To A2: a batch job runs through IRevBatchJob.Execute(session, changedOnly, logFile) in stubs/Engine.cs (ESRI.Production.Engine).
 using System.IO;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.Production.Engine;

@@ -134,7 +134,7 @@ namespace ESRI.Production.Engine
         }
     }
 
-    /// <summary>Session management over the stand-in's file workspaces.</summary>
+    /// <summary>The name of one session (its ID and name) and the session it opens.</summary>
     public class RevSessionName : IRevSessionName
     {
         private readonly FileRevSession mSession;

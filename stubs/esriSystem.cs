@@ -187,7 +187,7 @@ namespace ESRI.ArcGIS.esriSystem
         string SaveToString(object obj, object environment, object flags);
         object LoadFromString(string xml, object environment, object flags);
     }
-    /// <summary>Writes an object's text form: the stand-in has no XML persistence of host objects.</summary>
+    /// <summary>Writes workspace names and persisted dataset names as XML (stubs/Updater.cs); any other object as its text form.</summary>
     public class XMLSerializerClass : IXMLSerializer
     {
         public string SaveToString(object obj, object environment, object flags) { return obj == null ? "" : ESRI.ArcGIS.Geodatabase.NameXml.Save(obj) ?? obj.ToString(); }

@@ -46,14 +46,6 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
         }
 
         /// <summary>
-        /// Path of the service-job file edited, "" for a new one.
-        /// </summary>
-        internal string JobFile
-        {
-            get { return msJobFile; }
-        }
-
-        /// <summary>
         /// Loads the service-job file and shows the form.
         /// </summary>
         public void EditJob(string sFile)

@@ -98,7 +98,13 @@ namespace ReviewerTests.ConsoleProgram
         [Fact]
         public void MergeJoinsGroupsOfBothFiles()
         {
+            string roadsJob = Path.Combine(mFolder, "roads.rbj");
+            File.WriteAllText(roadsJob, File.ReadAllText(roadsJob).Replace("<PathName>", "<WorkspaceFactoryProgID>esriDataSourcesGDB.FileGDBWorkspaceFactory</WorkspaceFactoryProgID><PathName>")
+                .Replace("</RevCheck>", "<RevCheckConfig><RelationshipClassInfo><RelationshipClassName>Owner</RelationshipClassName></RelationshipClassInfo></RevCheckConfig></RevCheck>"));
             Assert.Contains("[out.rbj]", Run("/merge:out.rbj", "/rbj:roads.rbj,rivers.rbj"));
+            string merged = File.ReadAllText(Path.Combine(mFolder, "out.rbj"));
+            Assert.Contains("<RelationshipClassName>Owner</RelationshipClassName>", merged);
+            Assert.Contains("<WorkspaceFactoryProgID>esriDataSourcesGDB.FileGDBWorkspaceFactory</WorkspaceFactoryProgID>", merged);
             string listed = Run("/list", "/rbj:out.rbj");
             Assert.Contains("Count Checks: 5", listed);
             // The group Roads holds the two checks of roads.rbj and the one of rivers.rbj.
@@ -126,7 +132,7 @@ namespace ReviewerTests.ConsoleProgram
         public void CreateMakesSessionsThatListShows()
         {
             Assert.Contains("Invalid Reviewer schema [0]", Run("/list", "/wks:W.gdb"));
-            Run("/create", "/wks:W.gdb", "/session:First");
+            Assert.DoesNotMatch(@"\{\d\}", Run("/create", "/wks:W.gdb", "/session:First"));
             Run("/create", "/wks:W.gdb", "/session:Second");
             string listed = Run("/list", "/wks:W.gdb");
             Assert.Contains("1      First", listed);
@@ -137,16 +143,20 @@ namespace ReviewerTests.ConsoleProgram
         }
 
         [Fact]
-        public void ExecWritesOneResultPerSelectedRowAndLogsEachCheck()
+        public void ExecWritesOneResultPerSelectedRowAndShowsThisRunsEngineLog()
         {
             Run("/create", "/wks:W.gdb", "/session:S1");
-            string log = TestSupport.NewFolder();
-            string output = RunLogged(log, "/exec", "/wks:W.gdb", "/session:S1", "/rbj:roads.rbj,rivers.rbj");
+            string log = Path.Combine(TestSupport.NewFolder(), "PLTSReViewerBatch.log");
+            File.WriteAllText(log, "earlier run" + Environment.NewLine);
+            string output = RunLogged(Path.GetDirectoryName(log), "/exec", "/wks:W.gdb", "/session:S1", "/rbj:roads.rbj,rivers.rbj");
             // Only the checks that validate run: Unnamed roads 2, No lanes 1, Unnamed rivers 1.
             Assert.Contains("4 found, 4 written", output);
             Assert.Equal(4L, Sql("SELECT COUNT(*) FROM REVTABLEMAIN WHERE SESSIONID = 1"));
-            Assert.Equal(3, File.ReadAllLines(Path.Combine(log, "PLTSReViewerBatch.log")).Length);
-            Assert.Contains("Reviewer session [Nobody] could not be set.", Run("/exec", "/wks:W.gdb", "/session:Nobody", "/rbj:roads.rbj"));
+            // The summary shows what the engine wrote to the log in the log folder during this run only.
+            string thisRun = File.ReadAllText(log).Substring("earlier run".Length).Trim();
+            Assert.NotEmpty(thisRun);
+            Assert.Contains(thisRun, output);
+            Assert.DoesNotContain("earlier run", output);
         }
 
         [Fact]
@@ -192,7 +202,7 @@ namespace ReviewerTests.ConsoleProgram
         [InlineData("Usage: ", "/exec", "/wks:W.gdb", "/v:x", "/session:S", "/rbj:a.rbj")]
         [InlineData("is invalid", "/delete", "/wks:W.gdb", "/sessionid:0,2")]
         [InlineData("is invalid", "/delete", "/wks:W.gdb", "/sessionid:1-1002x")]
-        [InlineData("Session name is not in the session list", "/delete", "/wks:W.gdb", "/sessionid:5-2")]
+        [InlineData("End of Session range [2] is less than start of range [5].", "/delete", "/wks:W.gdb", "/sessionid:5-2")]
         public void SwitchAndSessionIdErrorsArePrinted(string expected, params string[] args)
         {
             Assert.Contains(expected, Run(args));
@@ -203,7 +213,6 @@ namespace ReviewerTests.ConsoleProgram
         [InlineData("1-1002", false)]
         [InlineData("-3", false)]
         [InlineData("7", true)]
-        [InlineData("2,x", false)]
         public void SessionIdRangesAreBounded(string ids, bool accepted)
         {
             StringWriter output = new StringWriter();

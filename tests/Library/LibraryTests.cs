@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml;
 using ESRI.Production.Reviewer.Common.DateAndTime;
@@ -9,6 +10,7 @@ using ESRI.Production.Reviewer.Configuration;
 using ESRI.Production.Reviewer.Logging;
 using ESRI.Production.Reviewer.RevCore;
 using ESRI.Production.Reviewer.RevCore.Licensing;
+using ESRI.Production.Reviewer.ReviewerServiceLibrary.Properties;
 using Xunit;
 
 namespace ReviewerTests.Library
@@ -226,10 +228,8 @@ namespace ReviewerTests.Library
             }
             string log = ReadServerLog(folder);
             Assert.Contains(",5,1,'", log);
-            foreach (string product in new[] { "Basic", "Standard", "Advanced" })
-            {
-                Assert.Contains("esriLicenseProductCode" + product, log);
-            }
+            // The refusal is a heading and a line for each default product tried, each line holding the heading's text.
+            Assert.Equal(1 + RevLicenseManager.DefaultLicenseCodes.Length, Regex.Matches(log, Regex.Escape(Resources.LicenseProductInitErrorStatusMsg)).Count);
             Assert.Throws<System.Configuration.ConfigurationErrorsException>(() => new RevLicenseManager(new[] { "Gold" }, null));
         }
     }

@@ -35,10 +35,11 @@ namespace ReviewerTests.Library
             {
                 Assert.Equal(revServiceJobStatus.revSJSStatusNotRun, job.CurrentExecutionStatus.JobStatus);
                 Assert.False(job.Load(true));
-                Assert.Equal(Resources.RevJobCreateWksOpenError, job.CurrentExecutionStatus.StatusMessage);
+                string reason = string.Format(Resources.RevJobCreateWksOpenError, Path.Combine(folder, "missing.gdb"));
+                Assert.Equal(reason, job.CurrentExecutionStatus.StatusMessage);
                 Assert.False(job.Execute(folder));
                 Assert.Equal(revServiceJobStatus.revSJSStatusNotRun, job.CurrentExecutionStatus.JobStatus);
-                Assert.Contains(string.Format(Resources.JobSummaryJobNotExecuted, Resources.RevJobCreateWksOpenError), job.ToString());
+                Assert.Contains(string.Format(Resources.JobSummaryJobNotExecuted, reason), job.ToString());
             }
         }
 

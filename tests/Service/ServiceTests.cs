@@ -61,6 +61,10 @@ namespace ReviewerTests.Service
             Assert.Contains("RevServiceDiagnostics.xml", files);
             Assert.Contains("servicenotification.xml", files);
             Assert.Contains(Resources.ServerStartedMsg, ServerLog());
+            string[] fields = Query(port).Split(';');
+            Assert.Equal(new[] { logs, Path.Combine(logs, "servicenotification.xml"), "revservice.config.xml" }, fields.Take(3));
+            Assert.EndsWith(".config", fields[3]);
+            Assert.Equal("Configured", fields[4]);
         }
 
         [Fact]
@@ -76,7 +80,11 @@ namespace ReviewerTests.Service
             WaitFor(() => ServerLog().Contains(string.Format(Resources.JobSummaryTitle, JobFile)));
             Assert.Contains("2 found, 2 written", ServerLog());
             Assert.Equal(2L, Sql("SELECT COUNT(*) FROM REVTABLEMAIN"));
-            Assert.Contains(Resources.RevJobExecJobStartedMsg, File.ReadAllText(Path.Combine(logs, "servicenotification.xml")));
+            string notification = File.ReadAllText(Path.Combine(logs, "servicenotification.xml"));
+            Assert.Contains(Resources.RevJobExecJobStartedMsg, notification);
+            // every text shows its values or plain wording
+            Assert.Equal("Total Results [2] Written [2] Not written [0]", row["errors"]);
+            Assert.DoesNotMatch(@"\{\d\}|%\d%", row["status"] + "" + row["notes"] + ServerLog() + notification);
         }
 
         [Fact]
@@ -88,16 +96,6 @@ namespace ReviewerTests.Service
             WaitFor(() => PortIsFree(port));
             Start(Job(Future));
             Assert.EndsWith(";Configured", Query(port));
-        }
-
-        [Fact]
-        public void ControlQueryAnswersTheFilesAndConfigured()
-        {
-            Start(Job(Future));
-            string[] fields = Query(port).Split(';');
-            Assert.Equal(new[] { logs, Path.Combine(logs, "servicenotification.xml"), "revservice.config.xml" }, fields.Take(3));
-            Assert.EndsWith(".config", fields[3]);
-            Assert.Equal("Configured", fields[4]);
         }
 
         [Fact]
@@ -323,13 +321,15 @@ namespace ReviewerTests.Service
 
         private static DataRow[] ReadRows(string file)
         {
-            // the service may be rewriting the file, or not have written it yet (a run takes a while)
+            // the service may be rewriting the file, or not have written it yet (a run takes a while);
+            // the read shares the file, as another process's would, so the service's write never fails
             for (int attempt = 0; ; attempt++)
             {
                 try
                 {
                     DataSet set = new DataSet();
-                    set.ReadXml(file, XmlReadMode.ReadSchema);
+                    using (FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete))
+                        set.ReadXml(fs, XmlReadMode.ReadSchema);
                     return set.Tables[0].Select();
                 }
                 catch (Exception e)

@@ -139,11 +139,12 @@ namespace ReviewerTests.Tray
         {
             StartDiscovered();
             frmServiceJobs editor = OpenFromMenu<frmServiceJobs>("mnuItemServiceJobs", "mServiceJobDialog");
-            Assert.Equal(jobFile, editor.JobFile);
+            Assert.EndsWith(" - " + jobFile, editor.Text);
             Assert.Equal(Path.Combine(dir, "W.gdb"), Get<TextBox>(editor, "txtWorkspace").Text);
             Assert.Equal(Resources.ServiceJobDaily, Get<ComboBox>(editor, "cmbInterval").Text);
             TreeNode batchJob = Get<TreeView>(editor, "tvBatchJobs").Nodes[0];
             Assert.Equal(new[] { "Roads", "Water" }, new[] { batchJob.Nodes[0].Text, batchJob.Nodes[1].Text });
+            Assert.Equal("Primary resource: W.gdb\\ROADS (10)", batchJob.Nodes[0].Nodes[0].Nodes[0].Text);
             Get<CheckBox>(editor, "chkCheckChangedOnly").Checked = true;
             Get<ComboBox>(editor, "cmbInterval").SelectedIndex = 1;
             Assert.True(editor.SaveJob(jobFile));

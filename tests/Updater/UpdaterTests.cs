@@ -100,8 +100,8 @@ namespace ReviewerTests.Updater
             Assert.Equal("9.2", proc.GetBatchJobItem(b).Version);
             Assert.Equal(3, events.Count);
             Assert.Contains("Validating Batch Job:" + old + "...", events);
-            Assert.StartsWith("4 are errors indicated below.", proc.LoadStats);
-            Assert.Contains("Click on Update to update the batch jobs", proc.LoadStats);
+            Assert.StartsWith("4 batch job(s) found.", proc.LoadStats);
+            Assert.Contains("Skipped 2 of 4 batch job(s): 1 with no workspace found, 1 with errors.", proc.LoadStats);
         }
 
         // Job 2: repair an invalid workspace with a replacement, rewrite the files, reload.
@@ -135,7 +135,7 @@ namespace ReviewerTests.Updater
         {
             string roads = Gdb("roads.gdb", "Roads");
             string old = Path.Combine(mFolder, "old.gdb");
-            string good = Job("good", "9.3", Check("c1", Wks(roads), "Roads"));
+            string good = Job("good", "9.3", Check("c1", Wks(roads), "Roads", "<RevCheckConfig><RelationshipClassInfo><RelationshipClassName>Owner</RelationshipClassName></RelationshipClassInfo></RevCheckConfig>"));
             string moved = Job("moved", "9.2", Check("c2", Wks(old), "Roads"));
             string current = Job("current", "10.1", Check("c3", Wks(roads), "Roads"));
             string empty = Job("empty", "9.2");
@@ -144,7 +144,8 @@ namespace ReviewerTests.Updater
 
             Assert.Equal(new[] { current }, proc.BatchJobs93);
             Assert.Equal(new[] { moved }, proc.BatchJobsBadWks);
-            Assert.StartsWith("4 are errors indicated below.", proc.LoadConvStats);
+            Assert.StartsWith("4 batch job(s) found.", proc.LoadConvStats);
+            Assert.Contains("Skipped Batch Jobs on folder: 3 of 4.", proc.LoadConvStats);
 
             MakeDatasets grid = new MakeDatasets();
             grid.Init();
@@ -157,7 +158,10 @@ namespace ReviewerTests.Updater
             Assert.False(proc.BatchJobLoadErrors.ContainsKey(good));
             Assert.Equal(new[] { "Check 'c2': Workspace '" + old + "' not found" }, proc.BatchJobLoadErrors[moved]);
             Assert.True(new RevBatchJobWorkspaceXML(Path.Combine(mFolder, "good_10.rbj")).IsCurrent);
-            Assert.Contains(roads, File.ReadAllText(Path.Combine(mFolder, "good_10.rbj")));
+            string converted = File.ReadAllText(Path.Combine(mFolder, "good_10.rbj"));
+            Assert.Contains(roads, converted);
+            Assert.Contains("<RelationshipClassName>Owner</RelationshipClassName>", converted);
+            Assert.Contains("<WorkspaceFactoryProgID>esriDataSourcesGDB.FileGDBWorkspaceFactory</WorkspaceFactoryProgID>", converted);
             Assert.True(File.Exists(Path.Combine(mFolder, "moved_10.rbj")));
             Assert.False(File.Exists(Path.Combine(mFolder, "current_10.rbj")));
         }
@@ -185,7 +189,7 @@ namespace ReviewerTests.Updater
             Assert.DoesNotContain("{0}", openError);
             List<string> errors = proc.BatchJobLoadErrors[moved];
             Assert.Equal(2, errors.Count);
-            Assert.StartsWith("Error Updating Batch Job:Could not get Workspace information", errors[0]);
+            Assert.StartsWith("Error Updating Batch Job [" + moved + "]: Could not get Workspace information [", errors[0]);
             Assert.Equal("Check 'c1': Workspace '" + old + "2' not found", errors[1]);
             Assert.True(File.Exists(Path.Combine(mFolder, "moved_10.rbj")));
         }

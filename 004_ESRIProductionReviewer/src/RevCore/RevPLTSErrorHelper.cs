@@ -35,14 +35,6 @@ namespace ESRI.Production.Reviewer.RevCore
             Initialize();
         }
 
-        public IPLTSProcessingErrorCollection PLTSErrors
-        {
-            get
-            {
-                return mipErrorCollection;
-            }
-        }
-
         public Boolean HasErrors
         {
             get

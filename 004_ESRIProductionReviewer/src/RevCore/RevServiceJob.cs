@@ -29,7 +29,6 @@ namespace ESRI.Production.Reviewer.RevCore
         // Other details
         private string msRevServiceJobFileName = "";
         private IRevSession mipActiveSession = null;
-        private IWorkspace mipSessionWorkspace = null;
         private bool mbCheckChangedOnly = false;
         private int mJobId = -1; //soe log job id
         private int mRun = -1; //soe log run
@@ -127,7 +126,6 @@ namespace ESRI.Production.Reviewer.RevCore
                 using (RevSessionHelper helper = new RevSessionHelper(mRevConfig.Workspace, mRevConfig.Session, mRevConfig.SessionVersion))
                 {
                     bool opened = helper.Initialize(false, false);
-                    mipSessionWorkspace = helper.ReviewerWorkspace;
                     mipActiveSession = helper.ReviewerSession;
                     if (!opened)
                     {
@@ -450,7 +448,6 @@ namespace ESRI.Production.Reviewer.RevCore
                         mMergeBatchJobs = null;
                     }
                     mipActiveSession = null;
-                    mipSessionWorkspace = null;
                     mRevConfig = null;
                 }
             }

@@ -24,7 +24,6 @@ namespace ESRI.Production.Reviewer.WinCommon.Forms
         private NotifyIcon mNotifyIcon;
         private ImageList mImageList;
         private int miIconIndex = -1;
-        private IntPtr mHandle;
 
         public event MouseEventHandler MouseDown;
         public event MouseEventHandler MouseUp;
@@ -41,7 +40,6 @@ namespace ESRI.Production.Reviewer.WinCommon.Forms
         public SysTray(Form owner)
         {
             mOwner = owner;
-            mHandle = owner.IsHandleCreated ? owner.Handle : IntPtr.Zero;
             mNotifyIcon = new NotifyIcon();
             mNotifyIcon.MouseDown += delegate(object s, MouseEventArgs e) { if (MouseDown != null) MouseDown(this, e); };
             mNotifyIcon.MouseUp += delegate(object s, MouseEventArgs e) { if (MouseUp != null) MouseUp(this, e); };
@@ -95,19 +93,11 @@ namespace ESRI.Production.Reviewer.WinCommon.Forms
         }
 
         /// <summary>
-        /// Window handle of the owner form the icon reports to
-        /// </summary>
-        public IntPtr Handle
-        {
-            get { return mHandle; }
-        }
-
-        /// <summary>
-        /// Attaches the icon to the owner form's new window handle.
+        /// The owner form calls this with its new window handle; the NotifyIcon has a window of
+        /// its own, so the handle is not kept.
         /// </summary>
         public void AssignHandle(IntPtr handle)
         {
-            mHandle = handle;
         }
 
         /// <summary>
