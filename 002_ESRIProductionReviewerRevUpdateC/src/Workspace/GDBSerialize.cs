@@ -147,10 +147,10 @@ namespace ESRI.Production.Reviewer.RevUpdateCore.Workspace
         {
             xmlKey = "";
             IDatasetName datasetName = relClassName as IDatasetName;
-            string xmlName = "<RelationshipClassName>" + datasetName.Name + "</RelationshipClassName>";
+            string xmlName = "<RelationshipClassName>" + System.Security.SecurityElement.Escape(datasetName.Name) + "</RelationshipClassName>";
             // Assumes the workspace name implements IWorkspaceName2; otherwise the cast throws
             // before anything is serialized.
-            string workspaceInfo = "<LocationName>" + ((IWorkspaceName2)datasetName.WorkspaceName).ConnectionString + "</LocationName>";
+            string workspaceInfo = "<LocationName>" + System.Security.SecurityElement.Escape(((IWorkspaceName2)datasetName.WorkspaceName).ConnectionString) + "</LocationName>";
             string xml = "";
             string xmlInner = "";
             IXMLPersistedObject persistenceObject = new XMLPersistedObjectClass();
