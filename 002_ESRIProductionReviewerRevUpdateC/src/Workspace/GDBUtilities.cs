@@ -407,9 +407,9 @@ namespace ESRI.Production.Reviewer.RevUpdateCore.Workspace
             // and throws here.
             if (pSubtypes.HasSubtype) {subtypeField = GetBaseName(pSubtypes.SubtypeFieldName); }
             bool isSubtype = false;
-            // The subtype field name is compared with the field's alias, not its name. The
+            // The subtype field name is compared with the field's name, not its alias. The
             // comparison is case-sensitive.
-            if (subtypeField.Length > 0 && subtypeField.CompareTo(GetBaseName(ipField.AliasName)) == 0)
+            if (subtypeField.Length > 0 && subtypeField.CompareTo(GetBaseName(ipField.Name)) == 0)
             {
                 // int.Parse throws when the subtype field holds text that is not an integer.
                 retVal = pSubtypes.get_SubtypeName(int.Parse(val));
