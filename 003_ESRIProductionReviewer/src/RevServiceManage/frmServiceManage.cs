@@ -99,6 +99,9 @@ namespace ESRI.Production.Reviewer.RevServiceManage
                 lblStatus.Text = ResourceString.RevServiceNotFoundCaption;
             }
 
+            if (mController == null)
+                return;
+
             ListViewItem item = new ListViewItem();
             item.Text = mController.ServiceName;
             item.SubItems.Add(mController.ServiceDescription);
