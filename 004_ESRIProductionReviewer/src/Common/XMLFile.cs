@@ -176,9 +176,9 @@ namespace ESRI.Production.Reviewer.Common
             // verify that the xmlcontent is a valid xml document
             string directory = Path.GetDirectoryName(xmlfilename);
             DirectoryInfo dirInfo;
-            // A bare file name gives an empty directory name, and Directory.Exists then returns
-            // false, so CreateDirectory is called with an empty path.
-            if (!Directory.Exists(directory))
+            // A bare file name gives an empty directory name, which means the current folder,
+            // so no folder is created for it.
+            if (!string.IsNullOrEmpty(directory) && !Directory.Exists(directory))
             {
                 dirInfo = Directory.CreateDirectory(directory);
                 if (!dirInfo.Exists)
