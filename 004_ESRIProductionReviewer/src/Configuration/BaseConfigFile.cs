@@ -272,13 +272,18 @@ namespace ESRI.Production.Reviewer.Configuration
             try
             {
                 // ReadXMLContent catches XmlException itself and returns null instead. That case
-                // reaches root through a null xmlDoc, not through this catch.
+                // is handled by the null check below, not through this catch.
                 xmlDoc = XMLFile.ReadXMLContent(configFileContent);
             }
             catch (XmlException xmlEx)
             {
                 ServerLogging.Log(string.Format(p.Resources.ConfigFileFormatError, mConfigFilePath), xmlEx, LoggerSeverityLevel.Error);
                 PLTSLogger.Trace(xmlEx);
+                return false;
+            }
+            if (xmlDoc == null)
+            {
+                ServerLogging.Log(string.Format(p.Resources.ConfigFileFormatError, mConfigFilePath), LoggerSeverityLevel.Error);
                 return false;
             }
             XmlNode root = xmlDoc.DocumentElement;
@@ -330,10 +335,9 @@ namespace ESRI.Production.Reviewer.Configuration
             configFileContent.Append(String.Format(" <{0}>\r\n", mSectionName));
             foreach (string key in mDictSettings.Keys)
             {
-                // Values are inserted without XML escaping. A value holding a quote or "<" makes
-                // the document fail to parse, and WriteConfigFile then returns false.
+                // Values are XML-escaped so that quotes, ampersands and angle brackets stay valid.
                 configFileContent.Append(String.Format("  <add key=\"{0}\" value=\"{1}\" />\r\n", 
-                    key, (String)mDictSettings[key]));
+                    key, System.Security.SecurityElement.Escape((String)mDictSettings[key])));
             }
             configFileContent.Append(String.Format(" </{0}>\r\n", mSectionName));
             return configFileContent.ToString();
@@ -478,11 +482,11 @@ namespace ESRI.Production.Reviewer.Configuration
         }
 
         /// <summary>
-        /// Passes fileNameOrURL to the base constructor as the section name and sectionName as the
-        /// app-settings tag, and mConfigFilePath stays empty.
+        /// Passes sectionName to the base constructor and stores fileNameOrURL as the config file
+        /// path.
         /// </summary>
         public BaseConfigFileRemote(string sectionName, string fileNameOrURL)
-            : base(fileNameOrURL, sectionName) { }
+            : base(sectionName) { mConfigFilePath = fileNameOrURL; }
 
         public override bool Initialize()
         {
@@ -508,9 +512,8 @@ namespace ESRI.Production.Reviewer.Configuration
                 throw new FormatException("The format of the config file path is NOT supported." + " Only UriSchemeFile, UriSchemeHttp, or UriSchemeHttps are supported");
             }
 
-            // File.Exists is also applied to http and https addresses, and it returns false for
-            // those.
-            if (!File.Exists(mConfigFilePath))
+            // File.Exists is applied only to file addresses, using their local path.
+            if (configUri.IsFile && !File.Exists(configUri.LocalPath))
             {
                 throw new ArgumentException("The configuration file '" + mConfigFilePath + "' does not exist.");
             }
@@ -577,9 +580,8 @@ namespace ESRI.Production.Reviewer.Configuration
                 if ((configUri.Scheme == Uri.UriSchemeHttp) || (configUri.Scheme == Uri.UriSchemeHttps))
                 {
                     webRequest.ContentType = "text/xml";
-                    // Counts characters, not bytes. StreamWriter encodes as UTF-8, so non-ASCII
-                    // content sends more bytes than declared.
-                    webRequest.ContentLength = sBuffer.ToString().Length;
+                    // Counts UTF-8 bytes, matching the StreamWriter encoding.
+                    webRequest.ContentLength = Encoding.UTF8.GetByteCount(sBuffer.ToString());
                 }
                 StreamWriter streamWriter = new StreamWriter(webRequest.GetRequestStream());
                 streamWriter.Write(sBuffer.ToString());
@@ -599,6 +601,8 @@ namespace ESRI.Production.Reviewer.Configuration
                     {
                         success = false;
                     }
+                    httpWebResponse.Close();
+                    httpWebResponse = null;
                 }
                 else
                 {
