@@ -168,7 +168,7 @@ namespace ESRI.Production.Reviewer.Configuration
 		{
 			// Only the file path is written, so the database and version do not survive a round
 			// trip through this XML.
-			return string.Format("<add key=\"{0}\" value=\"{1}\" />\r\n", RevServiceJobConfig.BatchJobElementName, BatchJobFile);
+			return string.Format("<add key=\"{0}\" value=\"{1}\" />\r\n", RevServiceJobConfig.BatchJobElementName, System.Security.SecurityElement.Escape(BatchJobFile));
 		}
 		#endregion
 	}
