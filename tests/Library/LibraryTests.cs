@@ -82,20 +82,24 @@ namespace ReviewerTests.Library
             Assert.Equal("checks", job.BatchJobFiles[0].BatchJobName);
             Assert.Equal("prod.gdb", job.BatchJobFiles[1].ProductionDatabase);
 
-            // Written back: a changed setting stays, the run-mode switch is not saved.
+            // Written back: a changed setting stays, the run-mode switch is not saved, & and quotes are kept.
             config.ServicePort = 52000;
+            config.RevEngineLogFolder = Path.Combine(folder, "R&D");
             Assert.DoesNotContain("validatejobsonly", config.WriteConfigString());
             Assert.True(config.WriteConfigFile());
             job.Interval = "d";
+            job.Session = "Roads & \"rivers\"";
             Assert.True(job.WriteConfigFile());
 
             RevServiceConfig reread = new RevServiceConfig();
             reread.ConfigFilePath = configPath;
             Assert.True(reread.Initialize(), reread.LastError);
             Assert.Equal(52000, reread.ServicePort);
+            Assert.Equal(Path.Combine(folder, "R&D"), reread.RevEngineLogFolder);
             Assert.False(reread.ValidateJobsOnly);
             RevServiceJobConfig rereadJob = reread.RevServiceJobs.Single();
             Assert.Equal("d", rereadJob.Interval);
+            Assert.Equal("Roads & \"rivers\"", rereadJob.Session);
             Assert.Equal(new[] { "checks", "roads" }, rereadJob.BatchJobFiles.Select(b => b.BatchJobName));
             Assert.Equal("lib.gdb", ((PLBatchJobConfigEntry)rereadJob.BatchJobFiles[1]).ProductLibraryPath);
         }

@@ -531,9 +531,8 @@ namespace ESRI.Production.Reviewer.Configuration
             // we will not be saving some parameters
             StringBuilder sb = new StringBuilder();
             sb.Append(" <" + this.mSectionName + ">\r\n");
-            // Each key is written as an add entry whose value is the raw string, with no XML
-            // escaping. A value containing a quote, "<" or "&" would produce XML that cannot be
-            // read back.
+            // Each ordinary setting is written as an add entry whose value is XML-escaped, so a
+            // value containing a quote, "<" or "&" can be read back.
             foreach (string settingName in mDictSettings.Keys)
             {
                 if (Array.IndexOf(mNoWriteEntryParams, settingName) >= 0)
@@ -549,7 +548,7 @@ namespace ESRI.Production.Reviewer.Configuration
                     foreach (RevServiceJobConfig revServiceJobConfig in revServiceJobs)
                     {
                         // write only the job file path - the job file itself stays unchanged
-                        sb.Append(string.Format("  <add key=\"{0}\" value=\"{1}\" />\r\n", settingName, revServiceJobConfig.ConfigFilePath));
+                        sb.Append(string.Format("  <add key=\"{0}\" value=\"{1}\" />\r\n", settingName, System.Security.SecurityElement.Escape(revServiceJobConfig.ConfigFilePath)));
                     }
                 }
                 else
@@ -557,7 +556,7 @@ namespace ESRI.Production.Reviewer.Configuration
                     // This cast assumes every entry other than the job list holds a string. A
                     // non-string value stored through SetProperty would throw InvalidCastException
                     // here.
-                    sb.Append(string.Format("  <add key=\"{0}\" value=\"{1}\" />\r\n", settingName, (string)(this.mDictSettings[settingName])));
+                    sb.Append(string.Format("  <add key=\"{0}\" value=\"{1}\" />\r\n", settingName, System.Security.SecurityElement.Escape((string)(this.mDictSettings[settingName]))));
                 }
             }
 
@@ -970,7 +969,7 @@ namespace ESRI.Production.Reviewer.Configuration
                 }
                 else
                 {
-                    sb.Append(string.Format("  <add key=\"{0}\" value=\"{1}\" />\r\n", settingName, (string)(mDictSettings[settingName])));
+                    sb.Append(string.Format("  <add key=\"{0}\" value=\"{1}\" />\r\n", settingName, System.Security.SecurityElement.Escape((string)(mDictSettings[settingName]))));
                 }
             }
             // The closing tag uses the fixed job element name while the opening tag uses
