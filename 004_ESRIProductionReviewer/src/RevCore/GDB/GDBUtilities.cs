@@ -415,7 +415,7 @@ namespace ESRI.Production.Reviewer.RevCore.GDB
                 subtypeFldName = GetBaseName(ipSubtypes.SubtypeFieldName);
             }
             bool foundValue = false;
-            if (subtypeFldName.Length > 0 && subtypeFldName.CompareTo(GetBaseName(ipField.AliasName)) == 0)
+            if (subtypeFldName.Length > 0 && subtypeFldName.CompareTo(GetBaseName(ipField.Name)) == 0)
             {
                 // The value must parse as an integer here; int.Parse throws on non-numeric text.
                 sVal = ipSubtypes.get_SubtypeName(int.Parse(val));
