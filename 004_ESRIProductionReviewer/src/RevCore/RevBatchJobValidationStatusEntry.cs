@@ -65,6 +65,9 @@ namespace ESRI.Production.Reviewer.RevCore
                     break;  
             }
             
+            if (checkValidate.PLTSErrors == null)
+                return;
+
             // Only the most severe kind is kept: a fatal message stops errors from being recorded,
             // and errors stop warnings.
             if (checkValidate.PLTSErrors.HasFatalError)
