@@ -226,7 +226,7 @@ namespace ESRI.Production.Reviewer.RevCore
                 string msgTypeStr;
                 try
                 {
-                    fs = new FileStream(msNotificationFile, FileMode.Open);
+                    fs = new FileStream(msNotificationFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 
                     reader = new XmlTextReader(fs);
                     // A null resolver stops the reader from fetching external resources named in
