@@ -108,11 +108,15 @@ namespace ESRI.Production.Reviewer.RevCore
                     }
                     try
                     {
-                        // Failures here are swallowed, so they never change the method's result.
+                        // A failure here counts as a write failure, so the method returns false.
                         this.mTheJob.JobSession.RevTable.StopEditing(!errorsOccurred);
                     }
                     catch
                     {
+                        errorsOccurred = true;
+                        this.mTheJob.CurrentExecutionStatus.JobStatus = revServiceJobStatus.revSJSErrorOnRecords;
+                        this.mTheJob.CurrentExecutionStatus.StatusMessage = Resources.JobStatusMsgWritingError;
+                        PLTSLogger.Trace("Arcobjects exception stopping the edit session");
                     }
                 }
                 pRevWriter = null;
