@@ -253,7 +253,8 @@ namespace ESRI.Production.Reviewer.RevCore.Utilities
                 // edited. Each session ID is committed or rolled back on its own at the end of its
                 // iteration.
                 IWorkspaceEdit ipWorkspaceEdit = m_ipWorkspace as IWorkspaceEdit;
-                if (!ipWorkspaceEdit.IsBeingEdited())
+                bool bStartedEditing = !ipWorkspaceEdit.IsBeingEdited();
+                if (bStartedEditing)
                 {
                     try 
                     {
@@ -276,6 +277,8 @@ namespace ESRI.Production.Reviewer.RevCore.Utilities
                 catch (Exception e)
                 {
                     m_dictDeleteErrors[iID].Add(string.Format(Resources.DeleteSessionErrorGettingRecords, ReviewerTable) + " " + e.Message);
+                    if (bStartedEditing && ((IWorkspaceEdit2)ipWorkspaceEdit).IsInEditOperation) { ipWorkspaceEdit.AbortEditOperation(); }
+                    if (bStartedEditing && ipWorkspaceEdit.IsBeingEdited()) { ipWorkspaceEdit.StopEditing(false); }
                     continue;
                 }
 
@@ -466,8 +469,8 @@ namespace ESRI.Production.Reviewer.RevCore.Utilities
                 {
                     // Abort the operation before stopping editing without saving, so none of this
                     // session's deletes reach the database.
-                    if (((IWorkspaceEdit2)ipWorkspaceEdit).IsInEditOperation) { ipWorkspaceEdit.AbortEditOperation(); }
-                    if (ipWorkspaceEdit.IsBeingEdited()) { ipWorkspaceEdit.StopEditing(false); }
+                    if (bStartedEditing && ((IWorkspaceEdit2)ipWorkspaceEdit).IsInEditOperation) { ipWorkspaceEdit.AbortEditOperation(); }
+                    if (bStartedEditing && ipWorkspaceEdit.IsBeingEdited()) { ipWorkspaceEdit.StopEditing(false); }
                     // The summary line goes first, so ErrorMessage shows it above the
                     // table-specific messages.
                     m_dictDeleteErrors[iID].Insert(0, string.Format(Resources.DeleteSessionFailed, iID.ToString()));
@@ -585,7 +588,7 @@ namespace ESRI.Production.Reviewer.RevCore.Utilities
                 {
                     try
                     {
-                        ipSessionTable.DeleteSearchedRows(ipQueryFilter);
+                        m_dictRevTables[SessionTable].DeleteSearchedRows(ipQueryFilter);
                         iProgress++;
                         UpdateProgress(iTotalProgress, iProgress);
                     }
@@ -600,14 +603,14 @@ namespace ESRI.Production.Reviewer.RevCore.Utilities
                 // already processed.
                 if (bErrorInDelete)
                 {
-                    if (((IWorkspaceEdit2)ipWorkspaceEdit).IsInEditOperation) { ipWorkspaceEdit.AbortEditOperation(); }
-                    if (ipWorkspaceEdit.IsBeingEdited()) { ipWorkspaceEdit.StopEditing(false); }
+                    if (bStartedEditing && ((IWorkspaceEdit2)ipWorkspaceEdit).IsInEditOperation) { ipWorkspaceEdit.AbortEditOperation(); }
+                    if (bStartedEditing && ipWorkspaceEdit.IsBeingEdited()) { ipWorkspaceEdit.StopEditing(false); }
                     m_dictDeleteErrors[iID].Insert(0, string.Format(Resources.DeleteSessionFailed, iID.ToString()));
                 }
                 else
                 {
-                    if (((IWorkspaceEdit2)ipWorkspaceEdit).IsInEditOperation) { ipWorkspaceEdit.StopEditOperation(); }
-                    if (ipWorkspaceEdit.IsBeingEdited()) { ipWorkspaceEdit.StopEditing(true); }
+                    if (bStartedEditing && ((IWorkspaceEdit2)ipWorkspaceEdit).IsInEditOperation) { ipWorkspaceEdit.StopEditOperation(); }
+                    if (bStartedEditing && ipWorkspaceEdit.IsBeingEdited()) { ipWorkspaceEdit.StopEditing(true); }
                 }
 
             }
