@@ -109,6 +109,24 @@ namespace ESRI.Production.Desktop
 		#region "IDispose Support"
 		public void Dispose()
 		{
+			Monitor.Enter(this);
+			try
+			{
+				if (m_ConnectionPoint != null)
+				{
+					for (int i = 0; i < m_aEventSinkHelpers.Count; i++)
+					{
+						m_ConnectionPoint.Unadvise(((IComPropertySheetEvents_SinkHelper)(m_aEventSinkHelpers[i])).m_dwCookie);
+					}
+					Marshal.ReleaseComObject(m_ConnectionPoint);
+					m_ConnectionPoint = null;
+					m_aEventSinkHelpers = null;
+				}
+			}
+			finally
+			{
+				Monitor.Exit(this);
+			}
 			GC.SuppressFinalize(this);
 		}
 		#endregion
@@ -232,6 +250,24 @@ namespace ESRI.Production.Desktop
 		#region "IDispose Support"
 		public void Dispose()
 		{
+			Monitor.Enter(this);
+			try
+			{
+				if (m_ConnectionPoint != null)
+				{
+					for (int i = 0; i < m_aEventSinkHelpers.Count; i++)
+					{
+						m_ConnectionPoint.Unadvise(((IPMEditingEvents_SinkHelper)(m_aEventSinkHelpers[i])).m_dwCookie);
+					}
+					Marshal.ReleaseComObject(m_ConnectionPoint);
+					m_ConnectionPoint = null;
+					m_aEventSinkHelpers = null;
+				}
+			}
+			finally
+			{
+				Monitor.Exit(this);
+			}
 			GC.SuppressFinalize(this);
 		}
         #endregion
