@@ -563,6 +563,11 @@ namespace ESRI.Production.Reviewer.ReviewerService
                 ServerLogging.Log("Bad port number. Listener not started.", LoggerSeverityLevel.Error);
                 svrListen = null;
             }
+            catch (SocketException ex)
+            {
+                ServerLogging.Log("Unable to establish socket. Listener not started.", ex);
+                svrListen = null;
+            }
             
             RevServiceJobExec revJobExec;
             

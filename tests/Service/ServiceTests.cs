@@ -99,6 +99,24 @@ namespace ReviewerTests.Service
         }
 
         [Fact]
+        public void APortInUseLeavesTheServiceRunningWithoutItsListener()
+        {
+            TcpListener other = new TcpListener(IPAddress.Loopback, port);
+            other.Start();
+            try
+            {
+                Start(Job(Future));
+                WaitFor(() => ServerLog().Contains("Listener not started."));
+                Stop();
+                Assert.Contains(Resources.ServerStoppedMsg, ServerLog());
+            }
+            finally
+            {
+                other.Stop();
+            }
+        }
+
+        [Fact]
         public void InvalidConfigurationKeepsTheServiceUpAnsweringNotConfigured()
         {
             // missing config file (the service then listens on the default port); no jobs; a product-class job
