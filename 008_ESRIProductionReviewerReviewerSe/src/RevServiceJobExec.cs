@@ -190,7 +190,7 @@ namespace ESRI.Production.Reviewer.ReviewerService
 		public bool InitializeScheduler()
 		{
 			// Initialize the timer
-			mRevTimer = null;
+			Shutdown();
 			// Run numbers restart at zero whenever the scheduler is initialized again.
 			mJobRunNumber = 0;
 			try
