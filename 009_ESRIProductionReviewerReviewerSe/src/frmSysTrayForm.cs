@@ -91,9 +91,10 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
       {
       }
       mTimer = null;
-      // Polls the service every 5 seconds on a thread-pool thread, not the UI thread, so
-      // mTimer_Elapsed is serialized by a lock.
+      // Polls the service every 5 seconds; Elapsed is raised on the UI thread through
+      // SynchronizingObject, and mTimer_Elapsed is also serialized by a lock.
       mTimer = new System.Timers.Timer(5000.0);
+      mTimer.SynchronizingObject = this;
       mTimer.Elapsed += new ElapsedEventHandler(this.mTimer_Elapsed);
 
       mTimer.Start();
@@ -408,7 +409,7 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
     internal void ReloadServiceConfiguration()
     {
       // Does nothing while the service is stopped; otherwise it restarts the service and reads its
-      // configuration again before updating the open controller dialog.
+      // configuration again before updating the open dialogs.
       if (mController.ServiceRunning)
       {
         mController.Restart();
@@ -423,6 +424,10 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
         mbInitialized = mRevServiceConfig.Initialize();
         if (mServiceDialog != null)
           mServiceDialog.ServiceConfiguration = mRevServiceConfig;
+        if (mServiceJobDialog != null)
+          mServiceJobDialog.ServiceConfiguration = mRevServiceConfig;
+        if (mStatusDialog != null)
+          mStatusDialog.ServiceConfiguration = mRevServiceConfig;
       }
     }
     internal bool ServiceRunning

@@ -167,10 +167,12 @@ namespace ReviewerTests.Tray
             dialog.ServiceAppConfigFile = appConfig;
             Get<TextBox>(dialog, "txtDateTimeFormat").Text = "yyyy-MM-dd HH:mm";
             RevServiceConfig before = dialog.ServiceConfiguration;
+            frmServiceJobs editor = OpenFromMenu<frmServiceJobs>("mnuItemServiceJobs", "mServiceJobDialog");
 
             Assert.True(dialog.SaveConfiguration(before.ConfigFilePath, false));
             Assert.Equal(new[] { Resources.RevServiceRestartCaption }, answered);
             Assert.NotSame(before, dialog.ServiceConfiguration);
+            Assert.Same(dialog.ServiceConfiguration, editor.ServiceConfiguration);
             Assert.Equal("yyyy-MM-dd HH:mm", dialog.ServiceConfiguration.DateTimeFormat);
 
             string other = Path.Combine(dir, "other.rscf");
