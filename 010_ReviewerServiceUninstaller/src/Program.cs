@@ -174,10 +174,17 @@ namespace ReviewerServiceUninstaller
 						startInfo.Arguments = sArguments;
 						startInfo.UseShellExecute = true;
 						startInfo.WindowStyle = ProcessWindowStyle.Hidden;
-						// The uninstall is started but not awaited, so the file deletions below
-						// may run while InstallUtil is still working. Its exit code is never
-						// checked.
-						Process.Start(startInfo);
+						// The uninstall is awaited before the file deletions below run, and a
+						// non-zero exit code is treated as an error.
+						Process proc = Process.Start(startInfo);
+						if (proc != null)
+						{
+							proc.WaitForExit();
+							if (proc.ExitCode != 0)
+							{
+								throw new Exception("InstallUtil exited with code " + proc.ExitCode);
+							}
+						}
 					}
 					catch (Exception ex)
 					{
