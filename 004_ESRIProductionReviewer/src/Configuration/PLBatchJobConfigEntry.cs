@@ -379,7 +379,7 @@ namespace ESRI.Production.Reviewer.Configuration
 		{
 			// The product class is not written, so an entry read with "pc" is read back with an
 			// empty "dmv" and without its product class.
-			string strResult = string.Format("<add key=\"{0}\" value=\"{1}\" type=\"{2}\" pl=\"{3}\" pdb=\"{4}\" dmv=\"{5}\"", RevServiceJobConfig.BatchJobElementName, BatchJobFile, m_strBatchJobType, m_strProductLibPath, ProductionDatabase, m_strModelVersionID);
+			string strResult = string.Format("<add key=\"{0}\" value=\"{1}\" type=\"{2}\" pl=\"{3}\" pdb=\"{4}\" dmv=\"{5}\"", RevServiceJobConfig.BatchJobElementName, System.Security.SecurityElement.Escape(BatchJobFile), m_strBatchJobType, System.Security.SecurityElement.Escape(m_strProductLibPath), System.Security.SecurityElement.Escape(ProductionDatabase), m_strModelVersionID);
 			if (0 < ProductionDatabaseVersion.Length)
 			{
 				strResult += string.Format(" pdbversion=\"{0}\" />\r\n", ProductionDatabaseVersion);
