@@ -462,9 +462,9 @@ namespace ESRI.Production.Reviewer.ReviewerService
                 FileStream fstream = null;
                 try
                 {
-                    // The file is opened for read without a share mode, so a concurrent writer
-                    // fails here; the lock only guards against SaveAs calls in this process.
-                    fstream = new FileStream(xmlFileName, FileMode.Open);
+                    // The file is opened read-only and shared, so a reader or writer elsewhere does
+                    // not make it fail; the lock only guards against SaveAs calls in this process.
+                    fstream = new FileStream(xmlFileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                     // IgnoreSchema keeps the schema just built by MakeRevServiceJobDataTable and
                     // loads only the rows whose table and column names match it, so a file with an
                     // older or different layout cannot change the columns.

@@ -253,9 +253,8 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
                 try
                 {
 
-                    // This can fail if the writer still has the file open. The failure is logged
-                    // and "" is returned.
-                    fileStream = new FileStream(this.msNotificationFile, FileMode.Open);
+                    // Read-only and shared, so a writer can still replace the file meanwhile.
+                    fileStream = new FileStream(this.msNotificationFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 
                     xmlReader = new XmlTextReader(fileStream);
                     // External entities and DTD references are not resolved.
