@@ -104,7 +104,7 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
                 edtEngineLogFile.Text = Path.Combine(mServiceConfig.RevEngineLogFolder, "PLTSReViewerBatch.log");
 
                 // Populate the Server log file list
-                string sCurrentServerLogFile = Utilities.LoadFilesFromFolder(mServiceConfig.RevServiceLogFolder, "revserver", "log", this.cmbServerLogFile, true);
+                string sCurrentServerLogFile = Utilities.LoadFilesFromFolder(mServiceConfig.RevServiceLogFolder, Utilities.DefaultServerLogFileBase, "log", this.cmbServerLogFile, true);
 
                 // Set up the status file widget
                 edtStatusFile.Text = Path.Combine(mServiceConfig.RevServiceLogFolder, Utilities.RevServiceJobStatusFile);

@@ -71,10 +71,10 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
       {
         return;
       }
-      mnuItemShowController.IconIndex = 3;
-      mnuItemServiceJobs.IconIndex = 4;
-      mnuItemStatus.IconIndex = 5;
-      mnuItemService.IconIndex = 6;
+      mnuItemShowController.IconIndex = mControllerIconIndex;
+      mnuItemServiceJobs.IconIndex = mServiceJobIconIndex;
+      mnuItemStatus.IconIndex = mStatusIconIndex;
+      mnuItemService.IconIndex = mServiceIconIndex;
       mnuItemShowController.Click += new EventHandler(mnuItemShowController_Click);
       mnuItemServiceJobs.Click += new EventHandler(mnuItemServiceJobs_Click);
       mnuItemStatus.Click += new EventHandler(mnuItemStatus_Click);
