@@ -31,7 +31,7 @@ namespace ESRI.Production.Desktop
             // FindConnectionPoint throws a COMException if the container has no connection point
             // for this id. In that case m_ConnectionPoint stays null and nothing is subscribed.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref IID_IDocumentEvents, out pConnectionPoint);
-            this.m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)pConnectionPoint;
+            this.m_ConnectionPoint = pConnectionPoint;
             // Replaces any earlier list. This is safe only because Init runs when no sinks are
             // advised.
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();

@@ -69,7 +69,7 @@ namespace ESRI.Production.Reviewer.ReviewerService
             {
                 // Falls back to the process name plus ".config" when the exe configuration cannot
                 // be opened.
-                msAppConfigFile = IntrinsicInformation.GetProcessName().ToString() + ".config";
+                msAppConfigFile = IntrinsicInformation.GetProcessName() + ".config";
                 EventLogger.WriteApplicationEntry(@"Error retrieving app.config file, defaulting to: " + msAppConfigFile + "\r\nDescription: \r\n" + ce.ToString());
             }            
         }

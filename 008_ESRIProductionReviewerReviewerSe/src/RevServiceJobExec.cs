@@ -501,13 +501,13 @@ namespace ESRI.Production.Reviewer.ReviewerService
 				result = new TimeSpan(0, 0, 30);
 			else
 			{
-				int nMins = (int)((double)mRevTimer.IntervalPeriod.TotalMinutes * 0.5);
+				int nMins = (int)(mRevTimer.IntervalPeriod.TotalMinutes * 0.5);
 				result = new TimeSpan(0, nMins, 0);
 			}
 
 			// Its silly to wait for a very short timer event
 			if (result.TotalMilliseconds < mRevTimer.PulseRateMs)
-				result = new TimeSpan(0, 0, 0, 0, (int)mRevTimer.PulseRateMs);
+				result = new TimeSpan(0, 0, 0, 0, mRevTimer.PulseRateMs);
 			else if (result > MaxWaitTime)
 				result = MaxWaitTime;
 

@@ -133,7 +133,7 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
                                     if (resPrimary != null)
                                     {
                                         resName = resPrimary.Name;
-                                        resType = ((IRevResource)resPrimary as IRevResource).ResourceType.ToString();
+                                        resType = ((IRevResource)resPrimary).ResourceType.ToString();
                                     }
                                     tnRevCheck.Nodes.Add(string.Format(Resources.TreeViewPrimaryResource, resName, resType));
                                 }
@@ -154,7 +154,7 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
                                     IRevResourceName resSecondary = ipRevResources.GetSecondaryResource(key) as IRevResourceName;
                                     try
                                     {
-                                        tnRevCheck.Nodes.Add(string.Format(Resources.TreeViewSecondaryResource, secondaryresourceindex, resSecondary.Name, ((IRevResource)resSecondary as IRevResource).ResourceType.ToString()));
+                                        tnRevCheck.Nodes.Add(string.Format(Resources.TreeViewSecondaryResource, secondaryresourceindex, resSecondary.Name, ((IRevResource)resSecondary).ResourceType.ToString()));
                                     }
                                     catch
                                     {

@@ -376,7 +376,7 @@ namespace ESRI.Production.Reviewer.RevUpdateCore.Workspace
             {
                 if (tc.CanConvertTo(typeof(System.String)))
                 {
-                    strVal = (System.String)tc.ConvertTo(fldVal, typeof(System.String)) as string;
+                    strVal = (System.String)tc.ConvertTo(fldVal, typeof(System.String));
                 }
                 else
                 {
@@ -388,7 +388,7 @@ namespace ESRI.Production.Reviewer.RevUpdateCore.Workspace
                 strVal = fldVal.ToString();
             }
 
-            return TranslateValue((ITable)ipRow.Table, ipRow.Table.Fields.get_Field(fieldIndex), strVal);
+            return TranslateValue(ipRow.Table, ipRow.Table.Fields.get_Field(fieldIndex), strVal);
         }
 
         /// <summary>

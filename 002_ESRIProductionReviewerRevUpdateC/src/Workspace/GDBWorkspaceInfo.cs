@@ -266,7 +266,7 @@ namespace ESRI.Production.Reviewer.RevUpdateCore.Workspace
 			bool bIsValid = false;
 			try
 			{
-				IWorkspace ws = GDBSerialize.ReadWorkspaceFromString(xmlWks) as IWorkspace;
+				IWorkspace ws = GDBSerialize.ReadWorkspaceFromString(xmlWks);
 				if (ws != null)
 				{
 					bIsValid = true;
@@ -319,7 +319,7 @@ namespace ESRI.Production.Reviewer.RevUpdateCore.Workspace
             WorkspaceIsValid isValid = WorkspaceIsValid.ValidateUnknown;
             try
             {
-                IRelationshipClass relClass = GDBSerialize.ReadRelationshipClassFromString(xmlWks.ToString()) as IRelationshipClass;
+                IRelationshipClass relClass = GDBSerialize.ReadRelationshipClassFromString(xmlWks.ToString());
 
                 // If the RelationshipClass could be read from the string then it is OK
                 isValid = (relClass == null ? WorkspaceIsValid.ValidateError : WorkspaceIsValid.ValidateOK);

@@ -26,7 +26,7 @@ namespace ESRI.Production.Reviewer.RevCore.GDB
             string strOwnerName;
             string strDBName;
             string strTableName;
-            ipSQLSyntax.ParseTableName((String)ipDatasetName.Name, out strOwnerName, out strDBName, out strTableName);
+            ipSQLSyntax.ParseTableName(ipDatasetName.Name, out strOwnerName, out strDBName, out strTableName);
             return strTableName;
         }
 
