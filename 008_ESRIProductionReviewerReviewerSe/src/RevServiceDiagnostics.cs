@@ -4,7 +4,6 @@ using System.IO;
 using System.Xml;
 using System.Data;
 using System.Text;
-using MSCS = System.Configuration;
 
 using ESRI.ArcGIS;
 using ESRI.Production.Reviewer.Common;

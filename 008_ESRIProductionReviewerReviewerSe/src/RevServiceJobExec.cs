@@ -9,7 +9,6 @@ using ESRI.Production.Reviewer.Logging;
 using ESRI.Production.Reviewer.RevCore;
 using ESRI.Production.Reviewer.RevCore.Licensing;
 using ESRI.Production.Reviewer.ReviewerServiceLibrary.Properties;
-using MSCS = System.Configuration;
 using ESRI.Production.Reviewer.ServiceResources;
 
 namespace ESRI.Production.Reviewer.ReviewerService

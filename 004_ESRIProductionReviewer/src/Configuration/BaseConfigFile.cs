@@ -10,7 +10,7 @@ using System.Configuration;
 
 using ESRI.Production.Reviewer.Logging;
 using ESRI.Production.Reviewer.Common;
-using p = ESRI.Production.Reviewer.ReviewerServiceLibrary.Properties;
+using Properties = ESRI.Production.Reviewer.ReviewerServiceLibrary.Properties;
 
 namespace ESRI.Production.Reviewer.Configuration
 {
@@ -216,12 +216,12 @@ namespace ESRI.Production.Reviewer.Configuration
             // return false.
             if (!SetConfigFileName())
             {
-                throw new ArgumentException(p.Resources.ConfigFilePathNotSetError);
+                throw new ArgumentException(Properties.Resources.ConfigFilePathNotSetError);
             }
 
             if (!File.Exists(mConfigFilePath))
             {
-                throw new ArgumentException(string.Format(p.Resources.ConfigFileDoesNotExistError, mConfigFilePath));
+                throw new ArgumentException(string.Format(Properties.Resources.ConfigFileDoesNotExistError, mConfigFilePath));
             }
 
             string configFileContent = "";
@@ -239,12 +239,12 @@ namespace ESRI.Production.Reviewer.Configuration
                 }
                 catch (IOException ioEx)
                 {
-                    ServerLogging.Log(string.Format(p.Resources.ConfigFileIOError, mConfigFilePath), ioEx, LoggerSeverityLevel.Error);
+                    ServerLogging.Log(string.Format(Properties.Resources.ConfigFileIOError, mConfigFilePath), ioEx, LoggerSeverityLevel.Error);
                     return false;
                 }
                 catch (OutOfMemoryException outMemEx)
                 {
-                    ServerLogging.Log(string.Format(p.Resources.ConfigFileIOError, mConfigFilePath), outMemEx, LoggerSeverityLevel.Error);
+                    ServerLogging.Log(string.Format(Properties.Resources.ConfigFileIOError, mConfigFilePath), outMemEx, LoggerSeverityLevel.Error);
                     return false;
                 }
                 finally
@@ -259,7 +259,7 @@ namespace ESRI.Production.Reviewer.Configuration
             // An empty file is a failure. It is not treated as an empty settings section.
             if (configFileContent == null || configFileContent.Length == 0)
             {
-                EventLogger.WriteApplicationEntry(p.Resources.ConfigFileEmptyError, EventLogEntryType.Error);
+                EventLogger.WriteApplicationEntry(Properties.Resources.ConfigFileEmptyError, EventLogEntryType.Error);
                 return false;
             }
             mbHasBeenInitialized = ReadConfigString(configFileContent);
@@ -277,26 +277,26 @@ namespace ESRI.Production.Reviewer.Configuration
             }
             catch (XmlException xmlEx)
             {
-                ServerLogging.Log(string.Format(p.Resources.ConfigFileFormatError, mConfigFilePath), xmlEx, LoggerSeverityLevel.Error);
+                ServerLogging.Log(string.Format(Properties.Resources.ConfigFileFormatError, mConfigFilePath), xmlEx, LoggerSeverityLevel.Error);
                 PLTSLogger.Trace(xmlEx);
                 return false;
             }
             if (xmlDoc == null)
             {
-                ServerLogging.Log(string.Format(p.Resources.ConfigFileFormatError, mConfigFilePath), LoggerSeverityLevel.Error);
+                ServerLogging.Log(string.Format(Properties.Resources.ConfigFileFormatError, mConfigFilePath), LoggerSeverityLevel.Error);
                 return false;
             }
             XmlNode root = xmlDoc.DocumentElement;
             if (root == null)
             {
-                ServerLogging.Log( p.Resources.ConfigFileNoRootNodeError, LoggerSeverityLevel.Error);
+                ServerLogging.Log( Properties.Resources.ConfigFileNoRootNodeError, LoggerSeverityLevel.Error);
                 return false;
             }
 
             XmlNode section = root.SelectSingleNode(mSectionName);
             if (section == null)
             {
-                ServerLogging.Log(string.Format(p.Resources.ConfigFileNoSectionNodeError, mSectionName),
+                ServerLogging.Log(string.Format(Properties.Resources.ConfigFileNoSectionNodeError, mSectionName),
                     LoggerSeverityLevel.Error);
                 return false;
             }
@@ -317,7 +317,7 @@ namespace ESRI.Production.Reviewer.Configuration
                 }
                 else
                 {
-                    ServerLogging.Log(p.Resources.ConfigFileNoKeyValueWarning, 
+                    ServerLogging.Log(Properties.Resources.ConfigFileNoKeyValueWarning, 
                         LoggerSeverityLevel.Warning);
                 }
             }
@@ -352,7 +352,7 @@ namespace ESRI.Production.Reviewer.Configuration
             // verify that the file is ready to be written to (valid xml format)
             if (configFileContent == null || configFileContent.Length == 0)
             {
-                ServerLogging.Log(p.Resources.ConfigFileEmptyError, LoggerSeverityLevel.Warning);
+                ServerLogging.Log(Properties.Resources.ConfigFileEmptyError, LoggerSeverityLevel.Warning);
                 return (false);
             }
 
@@ -400,7 +400,7 @@ namespace ESRI.Production.Reviewer.Configuration
                     PLTSLogger.Trace(ex, "Exception accessing '" + mConfigFilePath + "' for write");
                     // Write failures throw, whereas read failures return false.
                     // mbPropertiesChanged is left as it was.
-                    throw new ApplicationException(string.Format(p.Resources.ConfigFileWriteIOError, mConfigFilePath), ex);
+                    throw new ApplicationException(string.Format(Properties.Resources.ConfigFileWriteIOError, mConfigFilePath), ex);
                 }
             }
             return (success);
@@ -424,7 +424,7 @@ namespace ESRI.Production.Reviewer.Configuration
             }
             catch (ConfigurationErrorsException)
             {
-                ServerLogging.Log(p.Resources.ConfigFileAppConfigError, LoggerSeverityLevel.Error);
+                ServerLogging.Log(Properties.Resources.ConfigFileAppConfigError, LoggerSeverityLevel.Error);
                 path = "";
             }
             finally
