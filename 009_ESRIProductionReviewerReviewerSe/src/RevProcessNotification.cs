@@ -372,7 +372,7 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
         /// Runs on the watcher's callback, not the UI thread. Subscribers that touch controls must
         /// marshal back to the UI thread.
         /// </summary>
-        private void mNotifyFileChanged_FileChangeEvent(object RevCheckFileChange, System.IO.FileSystemEventArgs e)
+        private void mNotifyFileChanged_FileChangeEvent(object sender, System.IO.FileSystemEventArgs e)
         {
             //need a delay to let the file copy complete
             System.Threading.Thread.Sleep(RevProcessNotification.ReadDelayMs);

@@ -212,7 +212,7 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
         /// The change notice may arrive on a thread other than the UI thread; that is why the grid
         /// methods it reaches check InvokeRequired and re-enter through Invoke.
         /// </summary>
-        private void mStatusFileChanged_FileChangeEvent(object RevCheckFileChange, FileSystemEventArgs e)
+        private void mStatusFileChanged_FileChangeEvent(object sender, FileSystemEventArgs e)
         {
             MarkGridAsNeedingRefresh();
             RefreshGrid();
@@ -300,7 +300,7 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
                     mdsStatus = null;
                 }
 
-                // create new DataSet and source the dataGridBatchJobStatus to it 
+                // create new DataSet and source the dgStatus to it 
                 mdsStatus = new DataSet();
                 try
                 {
@@ -370,7 +370,7 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
             }
         }
 
-        private void dgBatchJobStatus_KeyUp(object sender, KeyEventArgs e)
+        private void dgStatus_KeyUp(object sender, KeyEventArgs e)
         {
             // F5 reloads only while the dirty flag is set. The change handler reloads and clears
             // the flag itself, so F5 does nothing once that has run.
@@ -522,7 +522,7 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
             this.dgStatus.StandardTab = true;
             this.toolTip1.SetToolTip(this.dgStatus, resources.GetString("dgStatus.ToolTip"));
             this.dgStatus.DataBindingComplete += new System.Windows.Forms.DataGridViewBindingCompleteEventHandler(this.dgStatus_DataBindingComplete);
-            this.dgStatus.KeyUp += new System.Windows.Forms.KeyEventHandler(this.dgBatchJobStatus_KeyUp);
+            this.dgStatus.KeyUp += new System.Windows.Forms.KeyEventHandler(this.dgStatus_KeyUp);
             // 
             // errorProvider1
             // 

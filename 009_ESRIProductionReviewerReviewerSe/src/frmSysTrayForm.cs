@@ -253,7 +253,7 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
       }
     }
 
-    void mRevNotification_NotificationReadEvent(object RevCheckFileChange, NotificationReadEventArgs e)
+    void mRevNotification_NotificationReadEvent(object sender, NotificationReadEventArgs e)
     {
       // The "g" format gives the current culture's short date and time, shown in the balloon title
       // ahead of the service label.

@@ -145,7 +145,7 @@ namespace ESRI.Production.Reviewer.RevServiceManage
             UpdateItemInfo();
         }
 
-        void mRevNotification_NotificationReadEvent(object RevCheckFileChange, NotificationReadEventArgs e)
+        void mRevNotification_NotificationReadEvent(object sender, NotificationReadEventArgs e)
         {
             UpdateServerNotification();
         }

@@ -323,7 +323,7 @@ namespace ESRI.Production.Reviewer.RevCore
             }
         }
 
-        private void mNotifyFileChanged_FileChangeEvent(object RevCheckFileChange, FileSystemEventArgs e)
+        private void mNotifyFileChanged_FileChangeEvent(object sender, FileSystemEventArgs e)
         {
             Thread.Sleep(ReadDelayMs);
 
