@@ -735,8 +735,8 @@ namespace ESRI.Production.Reviewer.Configuration
         {
             mDictSettings = new Dictionary<string, object>();
 
-            List<BatchJobConfigEntry> lstBIOConfigs = new List<BatchJobConfigEntry>();
-            mDictSettings.Add(mBatchJobFileElement, lstBIOConfigs);
+            List<BatchJobConfigEntry> lstBatchJobConfigs = new List<BatchJobConfigEntry>();
+            mDictSettings.Add(mBatchJobFileElement, lstBatchJobConfigs);
         }
         public RevServiceJobConfig(string fileName)
             : this()
@@ -858,17 +858,15 @@ namespace ESRI.Production.Reviewer.Configuration
             mDictSettings.Add(mBatchJobFileElement, lstJobs);
 
             // now call base to read config file
-            bool bJobsInitialized = base.Initialize();
-
-            return (bJobsInitialized);
+            return base.Initialize();
         }
 
         private bool ReadConfigInner(XmlNode rootJobNode)
         {
             XmlNodeList addList = rootJobNode.SelectNodes("add[@key and @value]");
-            // The local variable shadows the property but refers to the same list instance held in
-            // the dictionary, so each Add goes straight into the settings.
-            List<BatchJobConfigEntry> BatchJobFiles = this.BatchJobFiles;
+            // The local refers to the same list instance held in the dictionary, so each Add goes
+            // straight into the settings.
+            List<BatchJobConfigEntry> batchJobFiles = this.BatchJobFiles;
             foreach (XmlNode addNode in addList)
             {
                 string key = XMLFile.SafeGetAttribute(addNode, "key");
@@ -883,7 +881,7 @@ namespace ESRI.Production.Reviewer.Configuration
                         // they may carry attributes beyond key and value. They are appended in
                         // file order, and duplicates are kept.
                         BatchJobConfigEntry paramConfig = BatchJobConfigEntry.GetBatchJobConfigEntry(addNode);
-                        BatchJobFiles.Add(paramConfig);
+                        batchJobFiles.Add(paramConfig);
                     }
                     else
                     {
@@ -959,12 +957,12 @@ namespace ESRI.Production.Reviewer.Configuration
             {
                 if (settingName.CompareTo(mBatchJobFileElement) == 0)
                 {
-                    List<BatchJobConfigEntry> lstBIOConfigs = (List<BatchJobConfigEntry>)(mDictSettings[settingName]);
-                    foreach (BatchJobConfigEntry BatchJobConfigEntryConfig in lstBIOConfigs)
+                    List<BatchJobConfigEntry> lstBatchJobConfigs = (List<BatchJobConfigEntry>)(mDictSettings[settingName]);
+                    foreach (BatchJobConfigEntry batchJobConfigEntry in lstBatchJobConfigs)
                     {
                         // Each entry supplies its own XML through ToXML, including any line
                         // ending. Only the indentation is added here.
-                        sb.Append("  " + BatchJobConfigEntryConfig.ToXML());
+                        sb.Append("  " + batchJobConfigEntry.ToXML());
                     }
                 }
                 else
@@ -991,11 +989,11 @@ namespace ESRI.Production.Reviewer.Configuration
             {
                 if (settingName.CompareTo(mBatchJobFileElement) == 0)
                 {
-                    List<BatchJobConfigEntry> lstBIOConfigs = (List<BatchJobConfigEntry>)(mDictSettings[settingName]);
+                    List<BatchJobConfigEntry> lstBatchJobConfigs = (List<BatchJobConfigEntry>)(mDictSettings[settingName]);
                     int iCnter = 0;
-                    foreach (BatchJobConfigEntry BatchJobConfigEntryConfig in lstBIOConfigs)
+                    foreach (BatchJobConfigEntry batchJobConfigEntry in lstBatchJobConfigs)
                     {
-                        sb.Append(spacer + " BatchJob[" + iCnter++ + "]:\t\t" + BatchJobConfigEntryConfig.BatchJobFile + "\r\n");
+                        sb.Append(spacer + " BatchJob[" + iCnter++ + "]:\t\t" + batchJobConfigEntry.BatchJobFile + "\r\n");
                     }
                 }
                 else
@@ -1027,10 +1025,10 @@ namespace ESRI.Production.Reviewer.Configuration
                 {
                     // The getter re-creates the list if its key is missing, and throws if the
                     // dictionary is already null.
-                    List<BatchJobConfigEntry> lstBIOConfigs = this.BatchJobFiles;
-                    if (lstBIOConfigs != null)
+                    List<BatchJobConfigEntry> lstBatchJobConfigs = this.BatchJobFiles;
+                    if (lstBatchJobConfigs != null)
                     {
-                        lstBIOConfigs.Clear();
+                        lstBatchJobConfigs.Clear();
                     }
                 }
             }
@@ -1040,12 +1038,12 @@ namespace ESRI.Production.Reviewer.Configuration
 
         public bool ContainsBatchJobEntry(BatchJobConfigEntry BatchJobEntry)
         {
-            List<BatchJobConfigEntry> lstBIOConfigs = this.BatchJobFiles;
-            foreach (BatchJobConfigEntry bioConfigEntry in lstBIOConfigs)
+            List<BatchJobConfigEntry> lstBatchJobConfigs = this.BatchJobFiles;
+            foreach (BatchJobConfigEntry batchJobConfigEntry in lstBatchJobConfigs)
             {
                 // Membership uses the entry's Equals method. Unless BatchJobConfigEntry overrides
                 // it, this compares references rather than contents.
-                if (bioConfigEntry.Equals(BatchJobEntry))
+                if (batchJobConfigEntry.Equals(BatchJobEntry))
                 {
                     return true;
                 }

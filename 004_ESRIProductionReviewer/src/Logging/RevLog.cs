@@ -1044,10 +1044,10 @@ namespace ESRI.Production.Reviewer.Logging
       }
       // Label and exception source each get their own line above the message chain. An empty label
       // simply adds nothing.
-      string addToFront = (label.Length > 0) ? label + ": " + "\r\n" : "";
+      string labelLine = (label.Length > 0) ? label + ": " + "\r\n" : "";
       // ex is used without a null check here, so a null exception throws.
-      string addToFront2 = (ex.Source != null && ex.Source.Length > 0) ? "Source: " + ex.Source + "\r\n" : "";
-      string fullOut = addToFront + addToFront2 + WriteInnerExToOuterEx(ex, message, BaseLogger.FullDebugForLogExceptions);
+      string sourceLine = (ex.Source != null && ex.Source.Length > 0) ? "Source: " + ex.Source + "\r\n" : "";
+      string fullOut = labelLine + sourceLine + WriteInnerExToOuterEx(ex, message, BaseLogger.FullDebugForLogExceptions);
       // Exceptions are written as Error entries, while plain Log calls are written as Information.
       EventLogger.WriteApplicationEntry(fullOut, EventLogEntryType.Error);
     }

@@ -60,8 +60,8 @@ namespace ESRI.Production.Reviewer.Logging
           return;
         }
 
-        string test = value.ToLower();
-        if (test == "csv" || test == "xml")
+        string lowerFormat = value.ToLower();
+        if (lowerFormat == "csv" || lowerFormat == "xml")
         {
           // The original casing is stored, even though the check above ignores case.
           mOutputFormat = value;

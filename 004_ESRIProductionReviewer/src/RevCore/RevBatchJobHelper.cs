@@ -74,11 +74,11 @@ namespace ESRI.Production.Reviewer.RevCore
                 return null;
             }
 
-            IRevBatchJob mipMergedBatchJob = null;
+            IRevBatchJob ipBatchJob = null;
             try
             {
                 // Open batch job
-                mipMergedBatchJob = batchJobEntry.GetBatchJob();
+                ipBatchJob = batchJobEntry.GetBatchJob();
             }
             catch (Exception ex)
             {
@@ -89,18 +89,18 @@ namespace ESRI.Production.Reviewer.RevCore
 
             // An empty batch job name is taken as a file from a previous version or in an invalid
             // format.
-            if (mipMergedBatchJob.Info.BatchJobName.Length == 0)
+            if (ipBatchJob.Info.BatchJobName.Length == 0)
             {
                 statusMsg = string.Format(Resources.BatchJobValidatePreviousVersionWarning, batchJobEntry.BatchJobName);
                 status.FileWrongVersion = true;
                 return null;
             }
-            else if (mipMergedBatchJob.Count == 0)
+            else if (ipBatchJob.Count == 0)
             {
                 statusMsg = string.Format(Resources.BatchJobValidateNoChecksWarning, batchJobEntry.BatchJobName);
                 return null;
             }
-            return mipMergedBatchJob;         
+            return ipBatchJob;         
         }
 
         /// <summary>

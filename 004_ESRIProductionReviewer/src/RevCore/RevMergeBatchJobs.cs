@@ -151,18 +151,18 @@ namespace ESRI.Production.Reviewer.RevCore
                             {
                                 if (pCheckValidate != null)
                                 {
-                                    RevCheckValidationStatusEnum status2 = pCheckValidate.Validate(check, batchJob.Info.BatchJobName, true);
+                                    RevCheckValidationStatusEnum checkStatus = pCheckValidate.Validate(check, batchJob.Info.BatchJobName, true);
 
                                     // Add to status (UI use)
                                     status.AddCheckStatus(pCheckValidate);
 
                                     // Failed and warning checks are left out of the merge but
                                     // still counted in the status.
-                                    if (status2 == RevCheckValidationStatusEnum.statusOk)
+                                    if (checkStatus == RevCheckValidationStatusEnum.statusOk)
                                     {
                                         validChecks.Add(check);
                                     }
-                                    else if (status2 == RevCheckValidationStatusEnum.statusFatal)
+                                    else if (checkStatus == RevCheckValidationStatusEnum.statusFatal)
                                     {
                                         // Clear the return 
                                         Clear(false);

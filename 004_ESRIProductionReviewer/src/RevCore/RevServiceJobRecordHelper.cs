@@ -176,13 +176,13 @@ namespace ESRI.Production.Reviewer.RevCore
         {
             //serialization of transform objects
             A.IXMLSerializer pSerializer = new A.XMLSerializerClass();
-            string Strleft = pSerializer.SaveToString(ipXMLSerialize, null, null);
+            string strXml = pSerializer.SaveToString(ipXMLSerialize, null, null);
 
-            mTheJob.BatchJobProcessRecord = Strleft;
+            mTheJob.BatchJobProcessRecord = strXml;
 
             //construction of the property set object to hold the tranformsetting object XML
             A.IPropertySet pPropSet = new A.PropertySetClass();
-            pPropSet.SetProperty("String", Strleft);
+            pPropSet.SetProperty("String", strXml);
 
             A.IPersistStream pPersistStream = (A.IPersistStream)pPropSet;
             A.IMemoryBlobStream xmlStream = new A.MemoryBlobStreamClass();

@@ -176,12 +176,12 @@ namespace ESRI.Production.Reviewer.RevCore
 			IStringArray ipsTablePropNames = mgr.GetAllTableGUIProperties(ipRevAdminWorkspace, out ipsTablePropIds);
 			StringBuilder msg = new StringBuilder();
 			msg.Append("TableGUIProperties:\r\n========================\r\n");
-			for(int names = 0; names < ipsTablePropNames.Count; names++)
+			for(int i = 0; i < ipsTablePropNames.Count; i++)
 			{
-				string name = ipsTablePropNames.get_Element(names);
+				string name = ipsTablePropNames.get_Element(i);
 				// IDs come back as strings and are parsed here; a non-numeric ID throws
 				// FormatException and aborts the whole listing.
-				int id = int.Parse(ipsTablePropIds.get_Element(names));
+				int id = int.Parse(ipsTablePropIds.get_Element(i));
 				msg.Append(" Name: " + name + ", ID: " + id + "\r\n\r\n");
 				msg.Append(
 					PropertySetToString(
@@ -506,14 +506,14 @@ namespace ESRI.Production.Reviewer.RevCore
 			msg.Append("\r\nErrors\r\n==================================\r\n");
 			IEnumBSTR ipErrors = ipProcErrors.Errors;
 			ipErrors.Reset();
-			string setObj = ipErrors.Next();
-			int numObj = 0;
+			string message = ipErrors.Next();
+			int index = 0;
 			// Unlike the group and key loops above, these loops stop only at null, so empty
 			// messages are still listed.
-			while(setObj != null)
+			while(message != null)
 			{
-				msg.Append("[" + numObj++ + "] " + setObj + "\r\n");
-				setObj = ipErrors.Next();
+				msg.Append("[" + index++ + "] " + message + "\r\n");
+				message = ipErrors.Next();
 			}
 			ipErrors = null;
 
@@ -521,12 +521,12 @@ namespace ESRI.Production.Reviewer.RevCore
 			ipErrors = ipProcErrors.Warnings;
 			ipErrors.Reset();
 			// The counter restarts so warnings are numbered from 0 independently of errors.
-			numObj = 0;
-			setObj = ipErrors.Next();
-			while(setObj != null)
+			index = 0;
+			message = ipErrors.Next();
+			while(message != null)
 			{
-				msg.Append("[" + numObj++ + "] " + setObj + "\r\n");
-				setObj = ipErrors.Next();
+				msg.Append("[" + index++ + "] " + message + "\r\n");
+				message = ipErrors.Next();
 			}
 			return msg.ToString();
 		}

@@ -208,15 +208,14 @@ namespace ESRI.Production.Reviewer.RevCore
         {
             bool hasError = false;
             datasetFound = false;
-            // The flag is true for remote database workspaces even though its name says file GDB.
-            // It is passed on as is to the dataset lookup.
-            bool bIsFileGDB = (ipWks.Type == esriWorkspaceType.esriRemoteDatabaseWorkspace) ? true : false;
+            // The flag is passed on as is to the dataset lookup.
+            bool bIsRemoteDatabase = ipWks.Type == esriWorkspaceType.esriRemoteDatabaseWorkspace;
 
             try
             {
                 for (int i = 0; i < mRevSessionDatasets.Length; ++i)
                 {
-                    IDataset iDs = GDBUtilities.GetDatasetFromWorkspace(ipWks, mRevSessionDatasets[i], bIsFileGDB);
+                    IDataset iDs = GDBUtilities.GetDatasetFromWorkspace(ipWks, mRevSessionDatasets[i], bIsRemoteDatabase);
                     if (iDs == null)
                     {
                         ServerLogging.Log(String.Format(Resources.EraseTableDoesNotExist, mRevSessionDatasets[i]));
@@ -346,7 +345,7 @@ namespace ESRI.Production.Reviewer.RevCore
             tablesFound = false;
 
             IFeatureWorkspace ipFWks = (IFeatureWorkspace)ipWks;
-            bool bIsFileGDB = (ipWks.Type == esriWorkspaceType.esriRemoteDatabaseWorkspace) ? true : false;
+            bool bIsRemoteDatabase = ipWks.Type == esriWorkspaceType.esriRemoteDatabaseWorkspace;
             IGeoProcessor gp = new GeoProcessorClass();
 
             try
@@ -367,7 +366,7 @@ namespace ESRI.Production.Reviewer.RevCore
                         {
                             ipTab = ipFWks.OpenTable(mRevSessionTables[i]);
                         }
-                        else if (bIsFileGDB)
+                        else if (bIsRemoteDatabase)
                         {
                             // Attempt to qualify with the owner. Datasets may or may not be qualified as owner.<table name>
                             // depending on the version of pltsbuilder/geoprep that created the gdb.

@@ -152,9 +152,8 @@ namespace ESRI.Production.Reviewer.Common.DateAndTime
     {
       get 
       { 
-        TimeSpan ts=new TimeSpan();
         if ( !mbInterval )
-          return ts;
+          return TimeSpan.Zero;
         return mNextInterval.Subtract(mStart);
       }
      }
@@ -332,8 +331,8 @@ namespace ESRI.Production.Reviewer.Common.DateAndTime
       bool bHasTime = false;
       if (mCheckInterval.HasTime)
       {
-        System.Int32.TryParse(mCheckInterval.Hour.ToString(CultureInfo.InvariantCulture), out nH);
-        System.Int32.TryParse(mCheckInterval.Minute.ToString(CultureInfo.InvariantCulture), out nM);
+        nH = mCheckInterval.Hour;
+        nM = mCheckInterval.Minute;
         if (nH == 0 && nM == 0)
         {
           PLTSLogger.Log("The interval is specified as 0 and will be ignored.");

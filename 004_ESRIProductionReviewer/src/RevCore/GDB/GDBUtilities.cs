@@ -26,7 +26,7 @@ namespace ESRI.Production.Reviewer.RevCore.GDB
             string strOwnerName;
             string strDBName;
             string strTableName;
-            ipSQLSyntax.ParseTableName(ipDatasetName.Name, out strOwnerName, out strDBName, out strTableName);
+            ipSQLSyntax.ParseTableName(ipDatasetName.Name, out strDBName, out strOwnerName, out strTableName);
             return strTableName;
         }
 
@@ -45,7 +45,7 @@ namespace ESRI.Production.Reviewer.RevCore.GDB
             string strOwnerName;
             string strDBName;
             string strTableName;
-            ipSQLSyntax.ParseTableName(datasetName, out strOwnerName, out strDBName, out strTableName);
+            ipSQLSyntax.ParseTableName(datasetName, out strDBName, out strOwnerName, out strTableName);
             return strTableName;
         }
         /// <summary>
@@ -199,17 +199,17 @@ namespace ESRI.Production.Reviewer.RevCore.GDB
             //because the input table name is more than likely from DatabaseConnectionInfo.connecteduser
             //which is fully qualified with instance and database names, we have to strip down
             //to the unqualified name 
-            string qualifier;
-            string dsBufAfter;
-            string dsDSName;
+            string dbName;
+            string ownerName;
+            string tableName;
             ISQLSyntax ipSQLSyntax = (ISQLSyntax)((IDataset)inputTable).Workspace;
-            ipSQLSyntax.ParseTableName(((IDataset)inputTable).Name, out qualifier, out dsBufAfter, out dsDSName);
+            ipSQLSyntax.ParseTableName(((IDataset)inputTable).Name, out dbName, out ownerName, out tableName);
 
             // The requested name is stripped first so that a qualifier the caller passed in is
             // replaced by the input table's qualifiers, not doubled.
             tableToGet = DatasetName_GetUnqualifiedName((IDataset)inputTable, tableToGet);
 
-            tableToGet = ipSQLSyntax.QualifyTableName(qualifier, dsBufAfter, tableToGet);
+            tableToGet = ipSQLSyntax.QualifyTableName(dbName, ownerName, tableToGet);
             
             ITable ipTable = null;
             
@@ -429,15 +429,15 @@ namespace ESRI.Production.Reviewer.RevCore.GDB
             {
                 if (ipField.Domain.Type == esriDomainType.esriDTCodedValue)
                 {
-                    ICodedValueDomain ipCodedWalue;
-                    ipCodedWalue = (ICodedValueDomain)ipField.Domain;
-                    for (int i = 0; i < ipCodedWalue.CodeCount; i++)
+                    ICodedValueDomain ipCodedValueDomain;
+                    ipCodedValueDomain = (ICodedValueDomain)ipField.Domain;
+                    for (int i = 0; i < ipCodedValueDomain.CodeCount; i++)
                     {
                         // Codes are compared as ordinal text, so the value string must be
                         // formatted the same way as the code's ToString.
-                        if (ipCodedWalue.get_Value(i).ToString().CompareTo(val) == 0)
+                        if (ipCodedValueDomain.get_Value(i).ToString().CompareTo(val) == 0)
                         {
-                            sVal = ipCodedWalue.get_Name(i);
+                            sVal = ipCodedValueDomain.get_Name(i);
                             break;
                         }
                     }

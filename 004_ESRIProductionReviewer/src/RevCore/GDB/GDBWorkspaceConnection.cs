@@ -117,8 +117,8 @@ namespace ESRI.Production.Reviewer.RevCore.GDB
                     sdefile = sdefile.Substring(sdefile.LastIndexOf("\\") + 1);
                 }
                 //If the file isn't in ..\Windows\Application Data\ESRI\Desktop\ArcCatalog, then fail
-                string sVersion = "ESRI\\Desktop" + ESRI.ArcGIS.RuntimeManager.ActiveRuntime.Version + "\\ArcCatalog";
-                string sbasePath = Path.Combine(Production.Reviewer.ServiceResources.IntrinsicInformation.AppDataPath, sVersion);
+                string sArcCatalogFolder = "ESRI\\Desktop" + ESRI.ArcGIS.RuntimeManager.ActiveRuntime.Version + "\\ArcCatalog";
+                string sbasePath = Path.Combine(Production.Reviewer.ServiceResources.IntrinsicInformation.AppDataPath, sArcCatalogFolder);
                 sdefile = Path.Combine(sbasePath, sdefile);
             }
             return OpenWorkspaceFromFile(sdefile, new SdeWorkspaceFactoryClass()); 
@@ -252,8 +252,8 @@ namespace ESRI.Production.Reviewer.RevCore.GDB
                     gdsFile = gdsFile.Substring(gdsFile.LastIndexOf("\\") + 1);
                 }
                 //If the file isn't in ..\Windows\Application Data\ESRI\Desktop\ArcCatalog, then fail
-                string sVersion = "ESRI\\Desktop" + ESRI.ArcGIS.RuntimeManager.ActiveRuntime.Version + "\\ArcCatalog";
-                string sbasePath = Path.Combine(Production.Reviewer.ServiceResources.IntrinsicInformation.AppDataPath, sVersion);
+                string sArcCatalogFolder = "ESRI\\Desktop" + ESRI.ArcGIS.RuntimeManager.ActiveRuntime.Version + "\\ArcCatalog";
+                string sbasePath = Path.Combine(Production.Reviewer.ServiceResources.IntrinsicInformation.AppDataPath, sArcCatalogFolder);
                 gdsFile = Path.Combine(sbasePath, gdsFile);
             }
             if (!File.Exists(gdsFile))

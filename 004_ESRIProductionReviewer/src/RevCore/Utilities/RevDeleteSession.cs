@@ -282,8 +282,8 @@ namespace ESRI.Production.Reviewer.RevCore.Utilities
                     continue;
                 }
 
-                int iOID = -1;
-                iOID = ipCursor.FindField("RECORDID");
+                int iRecordIdIndex = -1;
+                iRecordIdIndex = ipCursor.FindField("RECORDID");
 
                 StringBuilder strBuilder = new StringBuilder(1000);
                 strBuilder.Append(@"LINKID IN (");
@@ -295,7 +295,7 @@ namespace ESRI.Production.Reviewer.RevCore.Utilities
                 while (null != ipRow)
                 {
                     iBatchRecordCount++; iRecordCount++;
-                    object oObj = ipRow.get_Value(iOID);
+                    object oObj = ipRow.get_Value(iRecordIdIndex);
 
                     // Each IN list holds at most 999 record IDs. When the 1000th row arrives, the
                     // current list is closed and that row starts a new one. Counting restarts at 0
@@ -531,9 +531,9 @@ namespace ESRI.Production.Reviewer.RevCore.Utilities
                                 if (0 == (iBRCounter % 1000))
                                 {
                                     batchRunQryBuilder.Append(@")");
-                                    IQueryFilter checkRunQueryFilter = new QueryFilterClass();
-                                    checkRunQueryFilter.WhereClause = batchRunQryBuilder.ToString();
-                                    ipBatchRunTable.DeleteSearchedRows(checkRunQueryFilter);
+                                    IQueryFilter batchRunQueryFilter = new QueryFilterClass();
+                                    batchRunQueryFilter.WhereClause = batchRunQryBuilder.ToString();
+                                    ipBatchRunTable.DeleteSearchedRows(batchRunQueryFilter);
                                     batchRunQryBuilder.Length = 0;
                                 }
 
@@ -542,9 +542,9 @@ namespace ESRI.Production.Reviewer.RevCore.Utilities
                             if (0 < batchRunQryBuilder.Length)
                             {
                                 batchRunQryBuilder.Append(")");
-                                IQueryFilter checkRunQueryFilter = new QueryFilterClass();
-                                checkRunQueryFilter.WhereClause = batchRunQryBuilder.ToString();
-                                ipBatchRunTable.DeleteSearchedRows(checkRunQueryFilter);
+                                IQueryFilter batchRunQueryFilter = new QueryFilterClass();
+                                batchRunQueryFilter.WhereClause = batchRunQryBuilder.ToString();
+                                ipBatchRunTable.DeleteSearchedRows(batchRunQueryFilter);
                             }
                         }
                     }
