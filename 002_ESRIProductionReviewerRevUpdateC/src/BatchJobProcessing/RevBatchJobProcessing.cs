@@ -505,8 +505,7 @@ namespace ESRI.Production.Reviewer.RevUpdateCore.BatchJobProcessing
                     }
                     catch (Exception ex)
                     {
-                        string strx = string.Format(UpdateResources.Resources.ProcessingBatchJobError, rbji.BatchJob) + ex.Message;
-                        AddConversionError(rbji.BatchJob, strx);
+                        AddConversionError(rbji.BatchJob, string.Format(UpdateResources.Resources.ProcessingBatchJobError, rbji.BatchJob) + ex.Message);
                     }
                 }
             } //batchfilelist foreach
@@ -744,8 +743,7 @@ namespace ESRI.Production.Reviewer.RevUpdateCore.BatchJobProcessing
                     }
                     catch (Exception ex)
                     {
-                        string strx = string.Format(UpdateResources.Resources.ProcessingBatchJobError, rbji.BatchJob) + ex.Message;
-                        mlstErrorBatchJobs.Add(strx);
+                        mlstErrorBatchJobs.Add(string.Format(UpdateResources.Resources.ProcessingBatchJobError, rbji.BatchJob) + ex.Message);
                     }
                 }
             } //batchfilelist foreach

@@ -95,8 +95,8 @@ namespace ESRI.Production.Reviewer.RevUpdateCore.Data
         }
 
         /// <summary>
-        /// Runs in two passes so rows for workspaces whose status is not DoeNotExist come before
-        /// those that are DoeNotExist; rowid then follows that order.
+        /// Runs in two passes so rows for workspaces whose status is not ValidateError come before
+        /// those that are ValidateError; rowid then follows that order.
         /// </summary>
         public void PopulateDataForConv(RevBatchJobProcessing procBatchJobs)
         {

@@ -25,8 +25,7 @@ namespace ESRI.Production.Reviewer.RevUpdateCore.Workspace
             IWorkspaceName pWksName = ((IDataset)ipWks).FullName as IWorkspaceName;
 
             IXMLSerializer pSerializer = new XMLSerializerClass();
-            string strXML = pSerializer.SaveToString(((IXMLSerialize)pWksName), null, null);
-            return strXML;
+            return pSerializer.SaveToString(((IXMLSerialize)pWksName), null, null);
         }
 
         /// <summary>

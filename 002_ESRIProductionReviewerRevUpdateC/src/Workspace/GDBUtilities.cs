@@ -98,7 +98,7 @@ namespace ESRI.Production.Reviewer.RevUpdateCore.Workspace
         /// <summary>
         /// Opens the dataset's workspace to reach ISQLSyntax, so each call can connect to the
         /// database. ParseTableName fills database, owner and table name; only the last part is
-        /// used, and it is the same whichever order the first two are bound in.
+        /// used.
         /// </summary>
         private static string DatasetName_GetUnqualifiedName(IDatasetName ipDatasetName)
         {
@@ -107,7 +107,7 @@ namespace ESRI.Production.Reviewer.RevUpdateCore.Workspace
             ISQLSyntax ipSQLSyntax = null;
             ipSQLSyntax = ipWksName.Open() as ISQLSyntax;
             string dbName, owner, dsName;
-            ipSQLSyntax.ParseTableName(ipDatasetName.Name, out owner, out dbName, out dsName);
+            ipSQLSyntax.ParseTableName(ipDatasetName.Name, out dbName, out owner, out dsName);
             return dsName;
         }
 
