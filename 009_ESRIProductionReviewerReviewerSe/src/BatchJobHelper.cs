@@ -70,8 +70,7 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
             // replacing it.
             if (mDictRevChecks.ContainsKey(sGroup))
             {
-              List<IRevCheck> pList = mDictRevChecks[sGroup];
-              pList.AddRange(listRevChecks);
+              mDictRevChecks[sGroup].AddRange(listRevChecks);
             }
             else
               mDictRevChecks.Add(sGroup, listRevChecks);

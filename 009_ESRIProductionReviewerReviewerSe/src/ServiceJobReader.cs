@@ -24,7 +24,7 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
 
                 
                 
-                XmlDocument xDoc = this.LoadDom(sFileName, true);
+                this.LoadDom(sFileName, true);
                 // The document was loaded only to check the XML; the config reads the file itself.
                 RevServiceJobConfig jobCfg = new RevServiceJobConfig(sFileName);
                 if (jobCfg.Initialize())

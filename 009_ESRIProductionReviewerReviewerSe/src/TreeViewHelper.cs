@@ -100,10 +100,10 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
             TreeNode tnBatchJob = tvwContent.Nodes.Add(BatchJobEntry.BatchJobFile, BatchJobEntry.Description);
             try
             {
-                BatchJobHelper rbj = new BatchJobHelper();
-                rbj.ReadContent(BatchJobEntry);
+                BatchJobHelper batchJobHelper = new BatchJobHelper();
+                batchJobHelper.ReadContent(BatchJobEntry);
                 
-                Dictionary<string, List<IRevCheck>> dictRuleSets = rbj.RevChecks();
+                Dictionary<string, List<IRevCheck>> dictRuleSets = batchJobHelper.RevChecks();
                 TreeNode tnRuleSet;
                 foreach (KeyValuePair<string, List<IRevCheck>> keyValuePair in dictRuleSets)
                 {
@@ -116,11 +116,11 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
                         // keeps its name node and the remaining checks still load.
                         try
                         {
-                            ICheckConfigHelper ipCheckParamPairsHelper = new CheckConfigHelperClass();
+                            ICheckConfigHelper ipCheckConfigHelper = new CheckConfigHelperClass();
                             IRevResourceCollection ipRevResources;
 
                             // Get the SecondaryResourceKeys and call GetSecondaryResource(key) for each.
-                            ipRevResources = ipCheckParamPairsHelper.GetResourcesFromCheckConfig(ipRevCheck.Config);
+                            ipRevResources = ipCheckConfigHelper.GetResourcesFromCheckConfig(ipRevCheck.Config);
                             if (ipRevResources != null)
                             {
                                 IRevResourceName resPrimary = ipRevResources.ResourceToValidate as IRevResourceName;
@@ -237,12 +237,12 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
             // Walks up to the root. A parent stays checked while at least one child is checked, so
             // unchecking the last checked child unchecks its parent, and this repeats up the
             // chain.
-            bool bnChecked = bCheck;
+            bool bParentChecked = bCheck;
             if (node.Parent != null)
             {
-                if (!bnChecked) bnChecked = GetSiblingCheckState(node);
-                node.Parent.Checked = bnChecked;
-                UpdateParentNodes(node.Parent, bnChecked);
+                if (!bParentChecked) bParentChecked = GetSiblingCheckState(node);
+                node.Parent.Checked = bParentChecked;
+                UpdateParentNodes(node.Parent, bParentChecked);
             }
         }
 

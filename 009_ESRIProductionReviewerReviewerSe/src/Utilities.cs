@@ -63,8 +63,7 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
         /// <returns></returns>
         public static string RevCheckToString(IRevCheck ipRevCheck)
         {
-            string sValue = CommonUtil.SafeGetString(ipRevCheck.Name);
-            return sValue;
+            return CommonUtil.SafeGetString(ipRevCheck.Name);
         }
 
         /// <summary>
@@ -165,7 +164,7 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
             // Starting point for finding the newest file. Files created on or before this date are
             // still listed but are never returned, so the result can be empty even when the combo
             // box has items. Parsing this string depends on the current culture.
-            DateTime daTime = DateTime.Parse("01/01/1999");
+            DateTime newestCreationTime = DateTime.Parse("01/01/1999");
             string sFile = "";
             DirectoryInfo di = new DirectoryInfo(sFolder);
             FileInfo[] fis = di.GetFiles();
@@ -185,9 +184,9 @@ namespace ESRI.Production.Reviewer.ReviewerServiceController
                     DateTime t;
                     // Strictly greater, so when two files have the same creation time, the one
                     // enumerated first is kept.
-                    if ((t = fi.CreationTime) > daTime)
+                    if ((t = fi.CreationTime) > newestCreationTime)
                     {
-                        daTime = t;
+                        newestCreationTime = t;
                         sFile = fi.FullName;
                     }
 
