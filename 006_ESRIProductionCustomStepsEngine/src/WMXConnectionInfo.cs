@@ -88,11 +88,11 @@ namespace ESRI.Production.CustomSteps.Engine
         private void button_changeVersion_Click(object sender, EventArgs e) {
             try {
                 IWorkspace ipWorkspace = null;
-                bool bSessionLog = GetWorkspace(out ipWorkspace);
+                bool bVersionReverted = GetWorkspace(out ipWorkspace);
 
                 // The chooser opens only when the version in the label opened unchanged. After a
                 // revert, the label already shows the opened version, and no chooser is shown.
-                if (bSessionLog == false && ipWorkspace != null)
+                if (bVersionReverted == false && ipWorkspace != null)
                 {
                   ChooseVersion chooseVersion = new ChooseVersion(ipWorkspace);
 

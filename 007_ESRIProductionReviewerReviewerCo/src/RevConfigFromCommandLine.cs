@@ -70,7 +70,7 @@ namespace ESRI.Production.Reviewer.ReviewerConsole
             // Switch names are compared lower-cased, but each value is cut from the original text
             // so that its case is kept. The prefix length given to Substring must match the
             // prefix, for example 8 for "session:".
-            ConfigEntry thePCS = new ConfigEntry(mlstCommandParams.Count);
+            ConfigEntry configEntry = new ConfigEntry(mlstCommandParams.Count);
             string sessionVersion = "";
             string strBatchJobNames = "";
             foreach (string curParam in mlstCommandParams)
@@ -78,47 +78,47 @@ namespace ESRI.Production.Reviewer.ReviewerConsole
                 string sParam = curParam.ToLower();
                 if (sParam == "validate")
                 {
-                    thePCS.ValidateContent = true;
+                    configEntry.ValidateContent = true;
                 }
                 else if (sParam == "list")
                 {
-                    thePCS.ListContent = true;
+                    configEntry.ListContent = true;
                 }
                 else if (sParam == "nodefault")
                 {
-                    thePCS.DoNotIncludeDefaultChecks = true;
+                    configEntry.DoNotIncludeDefaultChecks = true;
                 }
                 else if (sParam == "changedonly")
                 {
-                    thePCS.CheckChangedOnly = true;
+                    configEntry.CheckChangedOnly = true;
                 }
                 else if (sParam == "create")
                 {
-                    thePCS.CreateContent = true;
+                    configEntry.CreateContent = true;
                 }
                 else if (sParam == "erase")
                 {
-                    thePCS.EraseContent = true;
+                    configEntry.EraseContent = true;
                 }
                 else if (sParam == "exec")
                 {
-                    thePCS.ExecuteContent = true;
+                    configEntry.ExecuteContent = true;
                 }
                 else if (sParam == "delete")
                 {
-                    thePCS.Delete = true;
+                    configEntry.Delete = true;
                 }
                 else if (sParam.StartsWith("wks:", true, null))
                 {
-                    thePCS.WorkspaceName = curParam.Substring(4).Trim();
+                    configEntry.WorkspaceName = curParam.Substring(4).Trim();
                 }
                 else if (sParam.StartsWith("session:", true, null))
                 {
-                    thePCS.SessionName = curParam.Substring(8).Trim();
+                    configEntry.SessionName = curParam.Substring(8).Trim();
                 }
                 else if (sParam.StartsWith("job:", true, null))
                 {
-                    thePCS.ServiceJobPath = curParam.Substring(4).Trim();
+                    configEntry.ServiceJobPath = curParam.Substring(4).Trim();
                 }
                 else if (sParam.StartsWith("rbj:", true, null))
                 {
@@ -132,34 +132,34 @@ namespace ESRI.Production.Reviewer.ReviewerConsole
                     if (string.IsNullOrEmpty(sessionVersion))
                         sessionVersion = curParam.Substring(2).Trim();//this will change if PD versions are specified, don't set InvalidParam yet
                     else
-                        thePCS.InvalidParam = true;
+                        configEntry.InvalidParam = true;
                 }
                 else if (sParam.StartsWith("merge:", true, null))
                 {
-                    thePCS.MergeContent = true;
-                    thePCS.OutputBatchFilePathName = curParam.Substring(6).Trim();
+                    configEntry.MergeContent = true;
+                    configEntry.OutputBatchFilePathName = curParam.Substring(6).Trim();
                 }
                 else if (sParam.StartsWith("sessionid:", true, null))
                 {
-                    thePCS.SessionID = curParam.Substring(10).Trim();
+                    configEntry.SessionID = curParam.Substring(10).Trim();
                 }
                 else if (sParam.StartsWith("pl:", true, null))
                 {
-                    thePCS.ProductLibrary = curParam.Substring(3).Trim();
+                    configEntry.ProductLibrary = curParam.Substring(3).Trim();
                 }
                 else if (sParam.StartsWith("pd:", true, null))
                 {
-                    thePCS.ProductionDatabase = curParam.Substring(3).Trim();
+                    configEntry.ProductionDatabase = curParam.Substring(3).Trim();
                 }
                 else if (sParam.StartsWith("type:", true, null))
                 {
-                    thePCS.BatchJobType = curParam.Substring(5).Trim();
+                    configEntry.BatchJobType = curParam.Substring(5).Trim();
                 }
                 else
                 {
                     // An unknown switch stops parsing, so switches after it are never read. The
                     // flag set here then makes CreateConfigFromParams print usage.
-                    thePCS.InvalidParam = true;
+                    configEntry.InvalidParam = true;
                     break;
                 }
             }
@@ -171,17 +171,17 @@ namespace ESRI.Production.Reviewer.ReviewerConsole
             {
                 // This block must run before the batch jobs are built, because each batch entry
                 // copies ProductionDatabaseVersion.
-                if (thePCS.CreateContent && (0 < thePCS.SessionName.Length))
+                if (configEntry.CreateContent && (0 < configEntry.SessionName.Length))
                 {
-                    thePCS.SessionVersion = sessionVersion;
+                    configEntry.SessionVersion = sessionVersion;
                 }
-                else if (thePCS.ExecuteContent && (0 < thePCS.ProductionDatabase.Length))
+                else if (configEntry.ExecuteContent && (0 < configEntry.ProductionDatabase.Length))
                 {
-                    thePCS.ProductionDatabaseVersion = sessionVersion;
+                    configEntry.ProductionDatabaseVersion = sessionVersion;
                 }
                 else
                 {
-                    thePCS.InvalidParam = true;
+                    configEntry.InvalidParam = true;
                 }
             }
 
@@ -189,38 +189,38 @@ namespace ESRI.Production.Reviewer.ReviewerConsole
             // needs all three of pl, type and pd.
             if (mbIsProductLibraryEntry)
             {
-                if (string.IsNullOrEmpty(thePCS.ProductLibrary) || String.IsNullOrEmpty(thePCS.BatchJobType) || String.IsNullOrEmpty(thePCS.ProductionDatabase))
+                if (string.IsNullOrEmpty(configEntry.ProductLibrary) || String.IsNullOrEmpty(configEntry.BatchJobType) || String.IsNullOrEmpty(configEntry.ProductionDatabase))
                 {
-                    thePCS.InvalidParam = true;
+                    configEntry.InvalidParam = true;
                 }
             }
 
             // "rbj:" holds a comma list. Empty items are dropped and each name is trimmed, so
             // "a.rbj, ,b.rbj" gives two jobs. Every job gets the same database settings.
-            string[] strBatchJobNameNarray = strBatchJobNames.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-            foreach (string batchJobName in strBatchJobNameNarray)
+            string[] strBatchJobNameArray = strBatchJobNames.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            foreach (string batchJobName in strBatchJobNameArray)
             {
                 if (mbIsProductLibraryEntry)
                 {
                     PLBatchJobConfigEntry plBatch = new PLBatchJobConfigEntry(batchJobName.Trim());
-                    plBatch.ProductLibraryPath = thePCS.ProductLibrary;
-                    plBatch.ProductionDatabase = thePCS.ProductionDatabase;
-                    plBatch.BatchJobType = thePCS.BatchJobType;
-                    plBatch.ProductionDatabaseVersion = thePCS.ProductionDatabaseVersion;
-                    thePCS.mBatchJobs.Add(plBatch);
+                    plBatch.ProductLibraryPath = configEntry.ProductLibrary;
+                    plBatch.ProductionDatabase = configEntry.ProductionDatabase;
+                    plBatch.BatchJobType = configEntry.BatchJobType;
+                    plBatch.ProductionDatabaseVersion = configEntry.ProductionDatabaseVersion;
+                    configEntry.mBatchJobs.Add(plBatch);
                 }
                 else
                 {
                     FileBatchJobConfigEntry fileBatch = new FileBatchJobConfigEntry(batchJobName.Trim());
-                    fileBatch.ProductionDatabase = thePCS.ProductionDatabase;
-                    fileBatch.ProductionDatabaseVersion = thePCS.ProductionDatabaseVersion;
-                    thePCS.mBatchJobs.Add(fileBatch);
+                    fileBatch.ProductionDatabase = configEntry.ProductionDatabase;
+                    fileBatch.ProductionDatabaseVersion = configEntry.ProductionDatabaseVersion;
+                    configEntry.mBatchJobs.Add(fileBatch);
                 }
             }
 
             // The return value is false whenever the input is invalid. In that case ProcessConfig
             // stays null.
-            return CreateConfigFromParams(thePCS);
+            return CreateConfigFromParams(configEntry);
         }
 
         /// <summary>
@@ -231,9 +231,7 @@ namespace ESRI.Production.Reviewer.ReviewerConsole
             // The usage text is a resource format string that receives the running executable's
             // file name as {0}.
             string exeName = Path.GetFileName(IntrinsicInformation.GetProcessName());
-            string currentUsage = string.Format(global::ESRI.Production.Reviewer.ReviewerServiceLibrary.Properties.Resources.ConsoleUsageMsg, exeName);
-
-            return currentUsage;
+            return string.Format(global::ESRI.Production.Reviewer.ReviewerServiceLibrary.Properties.Resources.ConsoleUsageMsg, exeName);
         }
 
         #endregion

@@ -14,10 +14,10 @@ namespace ESRI.Production.Reviewer.ReviewerService
   static void Main()
   {
    ServiceBase[] ServicesToRun;
-   bool debug = true;
+   bool runTheThread = true;
    ServicesToRun = new ServiceBase[]
 													{
-															new RevService(debug)
+															new RevService(runTheThread)
 													};
 
    // The service still starts when binding fails; the failure is only written to the console,

@@ -357,7 +357,7 @@ namespace ESRI.Production.Reviewer.ReviewerService
                     }
                 }
                
-                // Spin off the agentStartup thread
+                // Spin off the scheduler thread
                 Thread jobSchedulerStartupThread = new Thread(RunServiceProc);
                 // The apartment must be set before Start, because it cannot change once the thread
                 // runs.
@@ -758,9 +758,9 @@ namespace ESRI.Production.Reviewer.ReviewerService
 
         private void StartInvalidConfigurationCycle()
         {
-            Thread agentStartupThread = new Thread(InvalidConfigurationCycle);
-            agentStartupThread.SetApartmentState(ApartmentState.STA);
-            agentStartupThread.Start();
+            Thread invalidConfigThread = new Thread(InvalidConfigurationCycle);
+            invalidConfigThread.SetApartmentState(ApartmentState.STA);
+            invalidConfigThread.Start();
         }
 
         private void InvalidConfigurationCycle()

@@ -312,7 +312,7 @@ namespace ESRI.Production.Reviewer.ReviewerService
 		{
 			PLTSLogger.Trace("mRevTimer_ScheduledTimeEvent: " + IntrinsicInformation.TimeStamp());
 			// This counter is static, so it counts timer firings across every executor.
-			RevTimerWasFired++;
+			RevTimerFireCount++;
 			if (RevServerController.ServerShutdown)
 			{
 				Shutdown();
@@ -554,9 +554,9 @@ namespace ESRI.Production.Reviewer.ReviewerService
 				sb.Append(" Scheduler: <null>\r\n");
 
 			sb.Append(" DoRunServiceJob: " + DoRunServiceJob + "\r\n");
-			string htmax = string.Format("{0,2:00}:{1,2:00}:{2,2:00} (hrs:min:sec)",
+			string sMaxWaitTime = string.Format("{0,2:00}:{1,2:00}:{2,2:00} (hrs:min:sec)",
 				RevServiceJobExec.MaxWaitTime.Hours, RevServiceJobExec.MaxWaitTime.Minutes, RevServiceJobExec.MaxWaitTime.Seconds);
-			sb.Append(" MaxWaitTime: " + htmax + "\r\n");
+			sb.Append(" MaxWaitTime: " + sMaxWaitTime + "\r\n");
 
 			sb.Append("\r\n Class Settings:\r\n========================\r\n");
 			sb.Append(" Disabled: " + RevServiceJobExec.mbDisableTimer + "\r\n");
@@ -569,7 +569,7 @@ namespace ESRI.Production.Reviewer.ReviewerService
 
 		#region IDisposable
 
-		private static int RevTimerWasFired = 0;
+		private static int RevTimerFireCount = 0;
 
 		protected override void Dispose(bool disposing)
 		{

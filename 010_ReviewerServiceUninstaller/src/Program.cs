@@ -30,7 +30,7 @@ namespace ReviewerServiceUninstaller
 		static void Main(string[] args)
 		{
 			string sServiceExePath = "";
-			string sFrameworkDir = "";
+			string sInstallUtilPath = "";
 
 			string sParam = "";
 			string sArguments = "";
@@ -151,17 +151,17 @@ namespace ReviewerServiceUninstaller
 							+ sFrameworkVersion.Substring(0, sFrameworkVersion.LastIndexOf("."));
 
 					// build parameters for InstallUtil
-					sFrameworkDir = @"""" + sParam + @"\InstallUtil.exe" + @"""";
+					sInstallUtilPath = @"""" + sParam + @"\InstallUtil.exe" + @"""";
 					// The empty /LogFile= switch stops InstallUtil from writing its own install
 					// log. /u selects uninstall, and the service path is quoted so spaces survive.
 					sArguments = @"/LogFile= /u " + @"""" + sServiceExePath + @"""";
 
-					LogFile.WriteLogEntry("Path to installutil.exe: " + sFrameworkDir, true);
+					LogFile.WriteLogEntry("Path to installutil.exe: " + sInstallUtilPath, true);
 					LogFile.WriteLogEntry("Arguments for installutil.exe: " + sArguments, true);
 
 					if (bDebugMode)
 					{
-						Console.WriteLine("File Name: " + sFrameworkDir);
+						Console.WriteLine("File Name: " + sInstallUtilPath);
 						Console.WriteLine("Arguments: " + sArguments);
 					}
 
@@ -170,7 +170,7 @@ namespace ReviewerServiceUninstaller
 					try
 					{
 						ProcessStartInfo startInfo = new ProcessStartInfo();
-						startInfo.FileName = sFrameworkDir;
+						startInfo.FileName = sInstallUtilPath;
 						startInfo.Arguments = sArguments;
 						startInfo.UseShellExecute = true;
 						startInfo.WindowStyle = ProcessWindowStyle.Hidden;
@@ -202,7 +202,7 @@ namespace ReviewerServiceUninstaller
 					string sConfigFile = Path.Combine(sWorkingDir, sServiceExecutable + ".config");
 					string sLogFile = Path.Combine(sWorkingDir, sParam + ".InstallLog");
 
-					string sServiceConfigFile = Path.Combine(sWorkingDir,
+					string sControllerConfigFile = Path.Combine(sWorkingDir,
 							sServiceControllerExe + ".exe.config");
 
 					// The first failed delete skips every delete after it. The error is reported,
@@ -233,10 +233,10 @@ namespace ReviewerServiceUninstaller
 						}
 
 						// delete the ReviewerServiceController.exe.config file
-						if (File.Exists(sServiceConfigFile))
+						if (File.Exists(sControllerConfigFile))
 						{
-							File.Delete(sServiceConfigFile);
-							LogFile.WriteLogEntry(sServiceConfigFile, true);
+							File.Delete(sControllerConfigFile);
+							LogFile.WriteLogEntry(sControllerConfigFile, true);
 						}
 
 					}
@@ -442,13 +442,13 @@ namespace ReviewerServiceUninstaller
 		private static void StopServiceController()
 		{
 			// find any running processes for the ReviewerServiceController
-			Process[] p = Process.GetProcessesByName(sServiceControllerExe);
+			Process[] controllerProcesses = Process.GetProcessesByName(sServiceControllerExe);
 
-			foreach (Process i in p)
+			foreach (Process process in controllerProcesses)
 			{
 				try
 				{
-					i.Kill();
+					process.Kill();
 				}
 				catch { }
 			}

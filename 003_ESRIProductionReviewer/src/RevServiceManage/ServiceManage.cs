@@ -318,34 +318,34 @@ namespace ESRI.Production.Reviewer.RevServiceManage
                     {
                         ns.Write(data, 0, data.Length);
                         // String to store the response ASCII representation.
-                        Byte[] ba = new Byte[1024];
+                        Byte[] buffer = new Byte[1024];
                         String responseData = String.Empty;
                         // A single Read returns whatever bytes have arrived so far, up to 1024; a
                         // reply split across packets or longer than the buffer is parsed from its
                         // first part only.
-                        Int32 bytes1 = ns.Read(ba, 0, ba.Length);
-                        responseData = System.Text.Encoding.ASCII.GetString(ba, 0, bytes1);
+                        Int32 bytesRead = ns.Read(buffer, 0, buffer.Length);
+                        responseData = System.Text.Encoding.ASCII.GetString(buffer, 0, bytesRead);
 
                         if (responseData.Length > 0)
                         {
                             // Data should have log folder, notification file, service config file, app config file and config state
                             // in that order seperated by ';'
                             string[] separatingChars = { ";" };
-                            string[] ss = responseData.Split(separatingChars,StringSplitOptions.None);
+                            string[] fields = responseData.Split(separatingChars,StringSplitOptions.None);
                             // check count
-                            if (ss.Length == 5)
+                            if (fields.Length == 5)
                             {
-                                msServiceLogFolder = ss[0];
-                                msServiceNotificationFile = ss[1];
-                                msServiceConfigFile = ss[2];
-                                msServiceAppConfigFile = ss[3];
+                                msServiceLogFolder = fields[0];
+                                msServiceNotificationFile = fields[1];
+                                msServiceConfigFile = fields[2];
+                                msServiceAppConfigFile = fields[3];
                                 mbServiceAnswered = true;
                                 try
                                 {
                                     // Parsing ignores case, and a numeric string also parses even
                                     // when it matches no named member. Anything unparsable falls
                                     // back to csAllOk.
-                                    mServiceConfigState = (CommonDefs.ServiceConfigurationState)(Enum.Parse(typeof(CommonDefs.ServiceConfigurationState), ss[4].ToString(), true));
+                                    mServiceConfigState = (CommonDefs.ServiceConfigurationState)(Enum.Parse(typeof(CommonDefs.ServiceConfigurationState), fields[4], true));
                                 }
                                 catch (Exception)
                                 {
