@@ -17,11 +17,11 @@ namespace ESRI.Production.Desktop
 		
 		void Init()
 		{
-			IConnectionPoint rCP = null;
+			IConnectionPoint connectionPoint = null;
 			// This is the interface id of the event interface the container is asked for.
 			Guid iid = new Guid(new byte[] { 0xf8, 0x57, 0x7b, 0x6b, 0x65, 0x57, 0xd0, 0x11, 0x92, 0xd9, 0, 0x80, 0x5f, 0x7c, 0x28, 0xb0 });
-			this.m_ConnectionPointContainer.FindConnectionPoint(ref iid, out rCP);
-			m_ConnectionPoint = rCP;
+			this.m_ConnectionPointContainer.FindConnectionPoint(ref iid, out connectionPoint);
+			m_ConnectionPoint = connectionPoint;
 			m_aEventSinkHelpers = new ArrayList();
 		}
 
@@ -140,10 +140,10 @@ namespace ESRI.Production.Desktop
 
 		void Init()
 		{
-			IConnectionPoint rCP = null;
+			IConnectionPoint connectionPoint = null;
 			Guid iid = new Guid(new byte[] { 0xf7, 0x9f, 0x3e, 0x60, 0x16, 0x4, 0xb3, 0x42, 0xa7, 0xaa, 0xd8, 0x7a, 0xfc, 0x5b, 0x2c, 0x7a});
-			this.m_ConnectionPointContainer.FindConnectionPoint(ref iid, out rCP);
-			m_ConnectionPoint = rCP;
+			this.m_ConnectionPointContainer.FindConnectionPoint(ref iid, out connectionPoint);
+			m_ConnectionPoint = connectionPoint;
 			m_aEventSinkHelpers = new ArrayList();
 		}
 
@@ -171,10 +171,10 @@ namespace ESRI.Production.Desktop
 
 		void Init()
 		{
-			IConnectionPoint rCP = null;
+			IConnectionPoint connectionPoint = null;
             Guid iid = new Guid(new byte[] { 0x5f, 0xb1, 0x79, 0xcd, 0xfc, 0xb6, 0x17, 0x42, 0x8c, 0xc2, 0x47, 0xaf, 0xd9, 0x31, 0x40, 0xba});
-			this.m_ConnectionPointContainer.FindConnectionPoint(ref iid, out rCP);
-			m_ConnectionPoint = rCP;
+			this.m_ConnectionPointContainer.FindConnectionPoint(ref iid, out connectionPoint);
+			m_ConnectionPoint = connectionPoint;
 			m_aEventSinkHelpers = new ArrayList();
 		}
 
@@ -280,10 +280,10 @@ namespace ESRI.Production.Desktop
 
 		void Init()
 		{
-			IConnectionPoint rCP = null;
+			IConnectionPoint connectionPoint = null;
 			Guid iid = new Guid(new byte[] { 0x9e, 0x65, 0xbe, 0x85, 0x2e, 0x70, 0x7b, 0x48, 0xbc, 0x56, 0x5f, 0xae, 0x32, 0xbc, 0x60, 0x47});
-            this.m_ConnectionPointContainer.FindConnectionPoint(ref iid, out rCP);
-			m_ConnectionPoint = rCP;
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref iid, out connectionPoint);
+			m_ConnectionPoint = connectionPoint;
 			m_aEventSinkHelpers = new ArrayList();
 		}
 
@@ -308,11 +308,11 @@ namespace ESRI.Production.Desktop
 
 		void Init()
 		{
-			IConnectionPoint rCP = null;
+			IConnectionPoint connectionPoint = null;
             Guid iid = new Guid(new byte[] { 0x4e, 0x1, 0x13, 0x77, 0xd2, 0x56, 0xfb, 0x45, 0x82, 0xd3, 0xb7, 0xe5, 0x9d, 0x2f, 0x1, 0x5e});
-			this.m_ConnectionPointContainer.FindConnectionPoint(ref iid, out rCP);
+			this.m_ConnectionPointContainer.FindConnectionPoint(ref iid, out connectionPoint);
 
-			m_ConnectionPoint = rCP;
+			m_ConnectionPoint = connectionPoint;
 			m_aEventSinkHelpers = new ArrayList();
 		}
 
