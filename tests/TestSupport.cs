@@ -18,6 +18,14 @@ namespace ReviewerTests
             return folder;
         }
 
+        /// <summary>Reads a file as another process would, sharing it, so an in-process service's write never fails.</summary>
+        internal static string ReadShared(string file)
+        {
+            using (FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete))
+            using (StreamReader reader = new StreamReader(fs))
+                return reader.ReadToEnd();
+        }
+
         internal static string RunMain(Assembly program, params string[] args)
         {
             TextWriter saved = Console.Out;

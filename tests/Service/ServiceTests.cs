@@ -325,10 +325,7 @@ namespace ReviewerTests.Service
 
         private string ServerLog()
         {
-            string log = Directory.GetFiles(logs, "revserver.*.log").Single();
-            using (FileStream fs = new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete))
-            using (StreamReader reader = new StreamReader(fs))
-                return reader.ReadToEnd();
+            return TestSupport.ReadShared(Directory.GetFiles(logs, "revserver.*.log").Single());
         }
 
         private DataRow[] StatusRows()

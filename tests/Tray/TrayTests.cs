@@ -309,15 +309,7 @@ namespace ReviewerTests.Tray
             service = new RevService(true);
             typeof(RevService).GetMethod("OnStart", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, new object[] { new string[0] });
             if (configured)
-                Assert.True(Pump(() => File.Exists(Path.Combine(logs, "RevServiceJobStatus.xml")) && ReadShared(Path.Combine(logs, "RevServiceJobStatus.xml")).Contains("<run>")));
-        }
-
-        // Read as another process would, sharing the file, so the in-process service's write never fails.
-        private static string ReadShared(string file)
-        {
-            using (FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete))
-            using (StreamReader reader = new StreamReader(fs))
-                return reader.ReadToEnd();
+                Assert.True(Pump(() => File.Exists(Path.Combine(logs, "RevServiceJobStatus.xml")) && TestSupport.ReadShared(Path.Combine(logs, "RevServiceJobStatus.xml")).Contains("<run>")));
         }
 
         private void StartTray()
