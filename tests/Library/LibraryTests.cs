@@ -35,7 +35,7 @@ namespace ReviewerTests.Library
                 "  <add key=\"starttime\" value=\"now\" />\r\n" +
                 "  <add key=\"interval\" value=\"1:30\" />\r\n" +
                 "  <add key=\"workspace\" value=\"" + folder + "/data.gdb\" />\r\n" +
-                "  <add key=\"batchjobfile\" value=\"" + folder + "/checks.rbj\" />\r\n" +
+                "  <add key=\"batchjobfile\" value=\"" + folder + "/checks.rbj\" pdb=\"prod.sde\" pdbversion=\"edits\" />\r\n" +
                 "  <add key=\"batchjobfile\" value=\"roads.rbj\" type=\"Validation\" pl=\"lib.gdb\" pdb=\"prod.gdb\" dmv=\"{1}\" />\r\n"));
         }
 
@@ -102,6 +102,7 @@ namespace ReviewerTests.Library
             Assert.Equal("Roads & \"rivers\"", rereadJob.Session);
             Assert.Equal(new[] { "checks", "roads" }, rereadJob.BatchJobFiles.Select(b => b.BatchJobName));
             Assert.Equal("lib.gdb", ((PLBatchJobConfigEntry)rereadJob.BatchJobFiles[1]).ProductLibraryPath);
+            Assert.Equal(new[] { "prod.sde", "edits" }, new[] { rereadJob.BatchJobFiles[0].ProductionDatabase, rereadJob.BatchJobFiles[0].ProductionDatabaseVersion });
         }
 
         [Fact]

@@ -166,9 +166,13 @@ namespace ESRI.Production.Reviewer.Configuration
 
 		public override string ToXML()
 		{
-			// Only the file path is written, so the database and version do not survive a round
-			// trip through this XML.
-			return string.Format("<add key=\"{0}\" value=\"{1}\" />\r\n", RevServiceJobConfig.BatchJobElementName, System.Security.SecurityElement.Escape(BatchJobFile));
+			// The database and version are written only when set, as the reader takes them as optional.
+			string strResult = string.Format("<add key=\"{0}\" value=\"{1}\"", RevServiceJobConfig.BatchJobElementName, System.Security.SecurityElement.Escape(BatchJobFile));
+			if (0 < ProductionDatabase.Length)
+				strResult += string.Format(" {0}=\"{1}\"", ProductionDatabaseAttribute, System.Security.SecurityElement.Escape(ProductionDatabase));
+			if (0 < ProductionDatabaseVersion.Length)
+				strResult += string.Format(" {0}=\"{1}\"", ProductionDatabaseVersionAttribute, System.Security.SecurityElement.Escape(ProductionDatabaseVersion));
+			return strResult + " />\r\n";
 		}
 		#endregion
 	}
