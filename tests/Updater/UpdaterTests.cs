@@ -79,7 +79,8 @@ namespace ReviewerTests.Updater
             string old = Path.Combine(mFolder, "old.gdb");
             string sde = "<WorkspaceName xsi:type=\"typens:WorkspaceName\"><ConnectionProperties xsi:type=\"typens:PropertySet\"><PropertyArray xsi:type=\"typens:ArrayOfPropertySetProperty\">"
                 + "<PropertySetProperty xsi:type=\"typens:PropertySetProperty\"><Key>SERVER</Key><Value xsi:type=\"xs:string\">gis01</Value></PropertySetProperty></PropertyArray></ConnectionProperties></WorkspaceName>";
-            string a = Job("a", "9.3", Check("c1", Wks(roads), "Roads"), Check("c2", Wks(old), "Roads"));
+            string ownerWithoutLocation = "<RevCheckConfig><RelationshipClassInfo><RelationshipClassName>Owner</RelationshipClassName></RelationshipClassInfo></RevCheckConfig>";
+            string a = Job("a", "9.3", Check("c1", Wks(roads), "Roads", ownerWithoutLocation), Check("c2", Wks(old), "Roads"));
             string b = Job("b", "9.2", Check("c3", Wks(old), "Roads"), Check("c4", sde, "Roads"));
             string empty = Job("empty", "9.3");
             string broken = Path.Combine(mFolder, "broken.rbj");
@@ -96,6 +97,7 @@ namespace ReviewerTests.Updater
             Assert.Equal(new[] { a, b }, Info(proc, old).BatchJobs);
             Assert.Equal(WorkspaceIsValid.ValidateError, Info(proc, "gis01").IsValid);
             Assert.Equal("gis01", Info(proc, "gis01").DisplayName);
+            Assert.Equal(new[] { a }, proc.WorksUpdateInfo.Values.Single(i => i.DisplayName == "Owner").BatchJobs);
             Assert.Equal("9.3", proc.GetBatchJobItem(a).Version);
             Assert.Equal("9.2", proc.GetBatchJobItem(b).Version);
             Assert.Equal(3, events.Count);

@@ -219,9 +219,13 @@ namespace ESRI.Production.Reviewer.RevUpdateCore.Workspace
                 key = xmlWks.Substring(iStart + "<RelationshipClassName>".Length, iEnd - (iStart + "<RelationshipClassName>".Length));
                 key += "_";
 
+                // The location name is optional, as in GetDisplayName; without it the key ends in "_".
                 iStart = xmlWks.IndexOf("<LocationName>", 0, StringComparison.CurrentCultureIgnoreCase);
-                iEnd = xmlWks.IndexOf("</LocationName>", iStart);
-                key += xmlWks.Substring(iStart + "<LocationName>".Length, iEnd - (iStart + "<LocationName>".Length));
+                if (iStart >= 0)
+                {
+                    iEnd = xmlWks.IndexOf("</LocationName>", iStart);
+                    key += xmlWks.Substring(iStart + "<LocationName>".Length, iEnd - (iStart + "<LocationName>".Length));
+                }
                 return key;
             }
             else
