@@ -131,6 +131,32 @@ namespace ReviewerTests.Updater
             Assert.Contains(Wks(roads), File.ReadAllText(a));
         }
 
+        // A job rewritten while it loads, so that its relationship-class references cannot be read, is left out
+        // of every workspace's jobs, and a repair that merges workspaces passes it by.
+        [Fact]
+        public void AJobThatFailsItsSecondReadIsLeftOutOfTheRepair()
+        {
+            string old1 = Path.Combine(mFolder, "old1.gdb");
+            string old2 = Path.Combine(mFolder, "old2.gdb");
+            string fresh = Gdb("new.gdb", "Roads");
+            string changing = Job("changing", "9.3", Check("c1", Wks(old1), "Roads"));
+            string a = Job("a", "9.3", Check("c2", Wks(old1), "Roads"), Check("c3", Wks(old2), "Roads"));
+            RevBatchJobProcessing proc = new RevBatchJobProcessing(true);
+            proc.RevBatchJobProcessingEvent += (s, e) => File.WriteAllText(changing, "<RevBatchJob>");
+            proc.ReadBatchFileForFixing(changing);
+            proc.ReadBatchFileForFixing(a);
+            Assert.Equal(new[] { changing }, proc.BatchJobsWksErrors);
+            Assert.Equal(new[] { a }, Info(proc, old1).BatchJobs);
+
+            Info(proc, old1).ReplacementXML = ReplacementOf(fresh);
+            Info(proc, old2).ReplacementXML = ReplacementOf(fresh);
+            proc.FixBatchJobs();
+
+            Assert.Empty(proc.BatchJobsWksErrors);
+            Assert.Equal(new[] { a }, Info(proc, fresh).BatchJobs);
+            Assert.Equal(new[] { Info(proc, fresh).WorkspaceID }, proc.GetBatchJobItem(a).WorkspaceIDS);
+        }
+
         // Job 3 (load older jobs for conversion, convert) and job 4 (the grid tables after loading and converting).
         [Fact]
         public void ConversionWritesCurrentJobsAndKeepsEachJobsLoadErrors()

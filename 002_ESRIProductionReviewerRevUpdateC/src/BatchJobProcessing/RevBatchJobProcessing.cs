@@ -284,12 +284,13 @@ namespace ESRI.Production.Reviewer.RevUpdateCore.BatchJobProcessing
                     rbji.AddWorkspaceId(mdictWorksUpdate[gdbwi.LookupKey].WorkspaceID);
                 }
             }
-            // Any workspaces from the first pass are already registered with this job when the
-            // relationship-check selection fails. The job still goes to the error list.
+            // When the relationship-check selection fails, the job is taken off the workspaces of
+            // the first pass, which stay registered, and goes to the error list.
             wsNodes = null;
             wsNodes = rbjwxml.GetWorkspaceNodesForRelationShipCheck();
             if (wsNodes == null)
             {
+                foreach (int wid in rbji.WorkspaceIDS) GetWorkspaceUpdateInfo(wid).BatchJobs.Remove(batchFile);
                 mlstErrorBatchJobs.Add(batchFile);
                 return; //return here because you don't have valid workspaceXml!
             }
