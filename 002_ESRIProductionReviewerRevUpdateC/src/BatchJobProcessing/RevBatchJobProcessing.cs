@@ -290,7 +290,10 @@ namespace ESRI.Production.Reviewer.RevUpdateCore.BatchJobProcessing
             wsNodes = rbjwxml.GetWorkspaceNodesForRelationShipCheck();
             if (wsNodes == null)
             {
-                foreach (int wid in rbji.WorkspaceIDS) GetWorkspaceUpdateInfo(wid).BatchJobs.Remove(batchFile);
+                foreach (int wid in rbji.WorkspaceIDS)
+                {
+                    GetWorkspaceUpdateInfo(wid).BatchJobs.Remove(batchFile);
+                }
                 mlstErrorBatchJobs.Add(batchFile);
                 return; //return here because you don't have valid workspaceXml!
             }
